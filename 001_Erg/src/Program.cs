@@ -1,0 +1,15 @@
+using System;
+using OpenNETCF.Windows.Forms;
+
+static class Program
+{
+	/// <summary>
+	/// The main entry point for the application.
+	/// </summary>
+	[MTAThread]
+	static void Main()
+	{
+		// Runs until the splash form closes, which MainForm_Closed triggers.
+		Application2.Run(new SplashForm());
+	}
+}
