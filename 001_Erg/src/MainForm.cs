@@ -5,7 +5,7 @@ using OpenNETCF.Windows.Forms;
 /// <summary>
 /// ERG application main form
 /// </summary>
-public partial class MainForm : System.Windows.Forms.Form, IAppWindow
+public partial class MainForm : System.Windows.Forms.Form, IMenuRefreshable
 {
 	private System.ComponentModel.IContainer components;
 	private System.Windows.Forms.MainMenu mainMenu1;
@@ -64,7 +64,7 @@ public partial class MainForm : System.Windows.Forms.Form, IAppWindow
 		//
 		// Required for Windows Form Designer support
 		//
-		AppInitializer.InitializeScreenAndDesigner();
+		AppState.SetScreenSize(CurrentAutoScaleDimensions);
 
 		this.InitializeComponent();
 	}

@@ -10,7 +10,7 @@ public class SplashForm : Form
 
 	private System.Windows.Forms.Timer ShowAppTimer;
 	private System.Windows.Forms.Timer DoWorkTimer;
-	private LoadingLabel lblLoading;
+	private PaintOnceControl lblLoading;
 
 	private OpenNETCF.Windows.Forms.PictureBox2 picBoxErgCover;
 
@@ -19,15 +19,15 @@ public class SplashForm : Form
 		AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 		AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 
-		DeviceHelper.InitializeScreenAndDesigner(CurrentAutoScaleDimensions);
+		AppState.SetScreenSize(CurrentAutoScaleDimensions);
 
 		//
 		// SplashForm
 		//
 		InitializeComponent();
-		this.BackColor = Palette.ORANGE;
+		this.BackColor = ColorPalette.ORANGE;
 
-		if (DeviceHelper.IsVGAResolution)
+		if (AppState.IsVga())
 		{
 			this.picBoxErgCover.Image = LORVIRA.Erg.Properties.Resources.SplashVga;
 		}
@@ -50,7 +50,7 @@ public class SplashForm : Form
 		this.ShowAppTimer = new System.Windows.Forms.Timer();
 		this.DoWorkTimer = new System.Windows.Forms.Timer();
 		this.picBoxErgCover = new OpenNETCF.Windows.Forms.PictureBox2();
-		this.lblLoading = new LoadingLabel();
+		this.lblLoading = new PaintOnceControl();
 		this.SuspendLayout();
 		// 
 		// ShowAppTimer

@@ -3,7 +3,6 @@
 /// </summary>
 public class AppPaths
 {
-	private const string URI_PREFIX = "file:\\";
 	private const char ALT_DIR_SEP = '/';
 	private static string m_fullAppPath;
 	
@@ -14,11 +13,9 @@ public class AppPaths
 			// Computed once and cached for the process.
 			if(m_fullAppPath == null)
 			{
-				m_fullAppPath = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+				// CodeBase is a file URI; its local path is a plain path on every platform.
+				m_fullAppPath = new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
 				m_fullAppPath = System.IO.Path.GetDirectoryName(m_fullAppPath);
-				// CodeBase is a file URI; after GetDirectoryName the prefix becomes "file:\" and
-				// is stripped to leave a plain path.
-				m_fullAppPath = m_fullAppPath.Replace(URI_PREFIX, string.Empty);
 			}
 			return m_fullAppPath;
 		}

@@ -1,4 +1,5 @@
 using System;
+using LORVIRA.Wiser.DataAccess.Data;
 using System.Collections;
 
 /** A central class to make common data and constants available with static methods */
@@ -100,7 +101,7 @@ public class AppState2
     {
         if (disclaimer != null)
         {
-            return disclaimer.getData();
+            return disclaimer.DisclaimerText;
         }
 
         try
@@ -109,7 +110,7 @@ public class AppState2
             disclaimer = new DisclaimerLoader().GetDisclaimer(DisclaimerLoader.WISER_SHORTNAME);
             if (disclaimer != null)
             {
-                return disclaimer.getData();
+                return disclaimer.DisclaimerText;
             }
             return null;
         }

@@ -25,7 +25,7 @@ public class  DatabaseConnection
 
 	/// <summary>
 	/// Settings override the defaults; with "Use Application Path" the file name after Data Source=
-	/// is prefixed with the application folder and a backslash.
+	/// is joined to the application folder.
 	/// </summary>
 	private DatabaseConnection()
 	{
@@ -57,7 +57,7 @@ public class  DatabaseConnection
 				string prefix = connectionString.Substring(0, index + DATASOURCE_TAG.Length);
 				string appPath = AppPaths.ResolveAppRelativePath("");
 				string fileName = connectionString.Substring(index + DATASOURCE_TAG.Length);
-				connectionString = prefix + appPath + "\\" + fileName;
+				connectionString = prefix + System.IO.Path.Combine(appPath, fileName);
 			}
 
 			// The password is appended after the path is resolved, so it stays at the end of the

@@ -1,4 +1,5 @@
 using System;
+using LORVIRA.Wiser.DataAccess.Data;
 using System.Data;
 
 public class DisclaimerLoader

@@ -19,7 +19,7 @@ public class ElementDataAccess
 	public BinarySearchTree GetElementCategories(Substance substance)
 	{
 		IDataReader rows = null;
-		IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+		IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 		try
 		{
 			using (IDbCommand cmd = conn.CreateCommand())
@@ -68,7 +68,7 @@ public class ElementDataAccess
 		List<CategoryEntry> entries = new List<CategoryEntry>();
 		try
 		{
-			conn = DatabaseConnection.Instance().GetConnection();
+			conn = DatabaseConnection.Instance.GetConnection();
 			using (IDbCommand cmd = conn.CreateCommand())
 			{
 				cmd.CommandText = "select e.element_id, e.wiser_data, e.biblio_id from element e where e.substance_id = @subId and e.element_category_id = @elCatId";

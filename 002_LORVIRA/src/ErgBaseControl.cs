@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LORVIRA.Wiser.DataAccess.Data;
+using MenuItem = System.Windows.Forms.MenuItem;
 
 /// <summary>
 /// Base for the ERG views. Subclasses override the menu, history and help members, and they ask the
@@ -65,8 +66,10 @@ public class ErgBaseControl : LocalizedUserControl, IHistoricalStateHolder
     }
 
 	/// <summary>All guide pages, loaded on first use.</summary>
-	public static new List<ErgGuidePage> IsOrientationAware()
+	public static List<ErgGuidePage> GuideList
 	{
+		get
+		{
 		// The wait cursor is shown only on the first call, while the guide pages are loaded.
 		if ( m_guidePageList == null )
 		{
@@ -75,6 +78,7 @@ public class ErgBaseControl : LocalizedUserControl, IHistoricalStateHolder
 			Cursor.Current = Cursors.Default;
 		}
 		return m_guidePageList; 
+		}
 	}
 
     /// <summary>

@@ -30,7 +30,7 @@ public class ErgGuideDataAccess
 	{
 		List<ErgGuidePage> list = new List<ErgGuidePage>();
         IDataReader rows = null;
-        IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+        IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 
 	try
 	{
@@ -66,11 +66,11 @@ public class ErgGuideDataAccess
 	}
 
 	//****************************************
-	public static List<ElementSentence> GetGuideSentences(ErgGuidePage guidePage)
+	public static List<ErgSentence> GetGuideSentences(ErgGuidePage guidePage)
 	{
-		List<ElementSentence> list = new List<ElementSentence>();
+		List<ErgSentence> list = new List<ErgSentence>();
         IDataReader rows = null;
-        IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+        IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 	
 		try
 		{
@@ -92,17 +92,17 @@ public class ErgGuideDataAccess
             }
             while (rows.Read())
             {
-                ElementSentence res = new ElementSentence();
-                res.SetID(rows.GetInt32(0));
-                res.SetBody(rows.GetString(1));
-                res.SetType(rows.GetInt32(2));
+                ErgSentence res = new ErgSentence();
+                res.ErgSentenceID = rows.GetInt32(0);
+                res.StringValue = rows.GetString(1);
+                res.Code = rows.GetInt32(2);
                 list.Add(res);
             }
             if (guidePage.HazardHeader == null)
             {
                 // Index 1 assumes at least two sentences. With fewer rows this throws, and the
                 // error is rethrown as a ChartException.
-                guidePage.HazardHeader = list[1].GetBody();
+                guidePage.HazardHeader = list[1].StringValue;
             }
 		}
 		catch(Exception e)
@@ -127,7 +127,7 @@ public class ErgGuideDataAccess
         IDataReader rows = null;
 
 
-        IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+        IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 
 	try
 	{
@@ -179,7 +179,7 @@ public class ErgGuideDataAccess
 	public GuideDistances GetGuideDistances(ErgGuidePage guidePage)
 	{
         IDataReader rows = null;
-        IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+        IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 		try
 		{
             using (IDbCommand cmd = conn.CreateCommand())
@@ -204,49 +204,48 @@ public class ErgGuideDataAccess
                 erg = new GuideDistances();
                 // The direct casts require non-null columns. A null here fails the cast and
                 // surfaces as a ChartException.
-                erg.SetErgGuideDistancesID((int)rows["erg_guide_distances_id"]);
-                erg.SetGuideNumber((int)rows["guide_number"]);
+                erg.ErgGuideDistancesId = (int)rows["erg_guide_distances_id"];
+                erg.GuideNumber = (int)rows["guide_number"];
 
                 GuideDistances.DistanceInfo dis = new GuideDistances.DistanceInfo();
-                dis.SetDistance((int)rows["iso"]);
-                dis.SetMetricLabel((string)rows["iso_metric_label"]);
-                dis.SetStdLabel((string)rows["iso_std_label"]);
-                dis.SetSentenceID((int)rows["iso_sentence_id"]);
-                erg.SetIsolation(dis);
+                dis.DistanceValue = (int)rows["iso"];
+                dis.MetricLabel = (string)rows["iso_metric_label"];
+                dis.StdLabel = (string)rows["iso_std_label"];
+                dis.SentenceId = (int)rows["iso_sentence_id"];
+                erg.Isolation = dis;
 
                 // The solid isolation, evacuation and fire distances are optional and are set only
                 // when their distance column is non-null.
                 if (rows["iso_solid"] != DBNull.Value)
                 {
                     dis = new GuideDistances.DistanceInfo();
-                    dis.SetDistance((int)rows["iso_solid"]);
-                    dis.SetMetricLabel((string)rows["iso_solid_metric_label"]);
-                    dis.SetStdLabel((string)rows["iso_solid_std_label"]);
-                    erg.SetIsolationSolid(dis);
+                    dis.DistanceValue = (int)rows["iso_solid"];
+                    dis.MetricLabel = (string)rows["iso_solid_metric_label"];
+                    dis.StdLabel = (string)rows["iso_solid_std_label"];
+                    erg.IsolationSolid = dis;
                 }
 
                 if (rows["evac"] != DBNull.Value)
                 {
                     dis = new GuideDistances.DistanceInfo();
-                    dis.SetDistance((int)rows["evac"]);
-                    dis.SetMetricLabel((string)rows["evac_metric_label"]);
-                    dis.SetStdLabel((string)rows["evac_std_label"]);
-                    dis.SetSentenceID((int)rows["evac_sentence_id"]);
-                    erg.SetEvac(dis);
+                    dis.DistanceValue = (int)rows["evac"];
+                    dis.MetricLabel = (string)rows["evac_metric_label"];
+                    dis.StdLabel = (string)rows["evac_std_label"];
+                    dis.SentenceId = (int)rows["evac_sentence_id"];
+                    erg.Evacuation = dis;
                 }
 
                 // evac_is_downwind is read as a byte, and any value above 0 means downwind.
-                erg.SetEvacDownwind(((byte)rows["evac_is_downwind"]) > 0);
+                erg.IsDownwindEvacuation = ((byte)rows["evac_is_downwind"]) > 0;
 
                 if (rows["fire"] != DBNull.Value)
                 {
                     dis = new GuideDistances.DistanceInfo();
-                    dis.SetDistance((int)rows["fire"]);
-                    dis.SetMetricLabel((string)rows["fire_metric_label"]);
-                    dis.SetStdLabel((string)rows["fire_std_label"]);
-                    dis.SetSentenceID((int)rows["fire_sentence_id"]);
-                    // The fire distance is stored through SetEvacStandard.
-                    erg.SetEvacStandard(dis);
+                    dis.DistanceValue = (int)rows["fire"];
+                    dis.MetricLabel = (string)rows["fire_metric_label"];
+                    dis.StdLabel = (string)rows["fire_std_label"];
+                    dis.SentenceId = (int)rows["fire_sentence_id"];
+                    erg.Fire = dis;
                 }
             }
             return erg;

@@ -53,7 +53,7 @@ public class  ErgImageRepository
 				// column.
 				param.DbType = DbType.String;
 				param.Direction = ParameterDirection.Input;
-				param.Value = type.Id;
+				param.Value = type.ErgImageTypeId;
 				selectCmd.Parameters.Add(param);
 
 				// Opening after the command is built keeps the connection open only for the read
@@ -72,7 +72,7 @@ public class  ErgImageRepository
 		{
 			// Any failure, including a null type, surfaces as ChartException carrying the original
 			// exception.
-			throw new ChartException("Error retrieving Images for image type " + type.Id, e);
+			throw new ChartException("Error retrieving Images for image type " + type.ErgImageTypeId, e);
 		}
 		finally
 		{
@@ -290,7 +290,7 @@ public class  ErgImageRepository
 				if (reader.Read())
 				{
 					type = new ErgImageType();
-					type.Id = reader.GetInt32(0);
+					type.ErgImageTypeId = reader.GetInt32(0);
 					type.Name = reader.GetString(1);
 					type.Title = reader.GetString(2);
 				}

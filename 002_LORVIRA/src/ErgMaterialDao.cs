@@ -237,14 +237,14 @@ public class ErgMaterialDao
         }
 
         material.SetUnNumber(int.Parse((string)reader["un_number"]));
-        material.GetErgDistances().GuidePageNumber = (int)reader["guide_number"];
+        material.GetGuidePage().GuidePageNumber = (int)reader["guide_number"];
         material.SetIsWaterReactive(((byte)reader["is_water_reactive"]) == 0 ? false : true);
         material.SetIsTih(((byte)reader["is_tih"]) == 0 ? false : true);
         material.SetIsChemWeapon(((byte)reader["is_chem_weapon"]) == 0 ? false : true);
         material.SetMayPolymerize(((byte)reader["may_polymerize"]) == 0 ? false : true);
-        // The distance object keeps its own copy of the polymerize flag, so it is set after the
+        // The guide page keeps its own copy of the polymerize flag, so it is set after the
         // material's flag.
-        material.GetErgDistances().MayPolymerize = material.GetMayPolymerize();
+        material.GetGuidePage().MayPolymerize = material.MayPolymerize();
 
         return material;
     }
@@ -437,7 +437,7 @@ public class ErgMaterialDao
                 {
                     command.CommandType = CommandType.Text;
                     // Ids of the materials linked to this distance as toxic gases.
-                    command.CommandText = "SELECT erg_material_id FROM erg_toxic_gases_key e where e.erg_tiipad_distances_id = " + dist.Id;
+                    command.CommandText = "SELECT erg_material_id FROM erg_toxic_gases_key e where e.erg_tiipad_distances_id = " + dist.ErgTiipadDistancesId;
 
                     DatabaseConnection.OpenConnection(connection);
                     reader = command.ExecuteReader();
@@ -452,7 +452,7 @@ public class ErgMaterialDao
                 // material row adds null to ToxicGases.
                 foreach (int id in materialIdList)
                 {
-                    dist.ToxicGases.Add(GetMaterialById(id));
+                    dist.TihGases.Add(GetMaterialById(id));
                 }
             }
 
@@ -505,27 +505,27 @@ public class ErgMaterialDao
             {
                 dist = new HazardRecord();
                 
-                dist.Id = reader.GetInt32(0);
+                dist.ErgTiipadDistancesId = reader.GetInt32(0);
                 if (!reader.IsDBNull(1))
                 {
                     dist.Note = reader.GetString(1);
                 }
                 
-                dist.SmallMetricDistance.Isolation = reader.GetString(2);
-                dist.SmallMetricDistance.ProtectiveDay = reader.GetString(3);
-                dist.SmallMetricDistance.ProtectiveNight = reader.GetString(4);
+                dist.SmallDistanceMeter.Isolation = reader.GetString(2);
+                dist.SmallDistanceMeter.ProtectionDay = reader.GetString(3);
+                dist.SmallDistanceMeter.ProtectionNight = reader.GetString(4);
 
-                dist.LargeMetricDistance.Isolation = reader.GetString(5);
-                dist.LargeMetricDistance.ProtectiveDay = reader.GetString(6);
-                dist.LargeMetricDistance.ProtectiveNight = reader.GetString(7);
+                dist.LargeDistanceMeter.Isolation = reader.GetString(5);
+                dist.LargeDistanceMeter.ProtectionDay = reader.GetString(6);
+                dist.LargeDistanceMeter.ProtectionNight = reader.GetString(7);
 
                 dist.SmallDistance.Isolation = reader.GetString(8);
-                dist.SmallDistance.ProtectiveDay = reader.GetString(9);
-                dist.SmallDistance.ProtectiveNight = reader.GetString(10);
+                dist.SmallDistance.ProtectionDay = reader.GetString(9);
+                dist.SmallDistance.ProtectionNight = reader.GetString(10);
 
                 dist.LargeDistance.Isolation = reader.GetString(11);
-                dist.LargeDistance.ProtectiveDay = reader.GetString(12);
-                dist.LargeDistance.ProtectiveNight = reader.GetString(13);
+                dist.LargeDistance.ProtectionDay = reader.GetString(12);
+                dist.LargeDistance.ProtectionNight = reader.GetString(13);
 
                 // Read as a 16-bit integer, unlike the byte read for the same column name in
                 // BuildErgMaterial.
@@ -579,7 +579,7 @@ public class ErgMaterialDao
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.CommandType = CommandType.Text;
-                    command.CommandText = "SELECT erg_material_id FROM erg_toxic_gases_key e where e.erg_tiipad_distances_id = " + sgo.Id;
+                    command.CommandText = "SELECT erg_material_id FROM erg_toxic_gases_key e where e.erg_tiipad_distances_id = " + sgo.ErgTiipadDistancesId;
 
                     DatabaseConnection.OpenConnection(connection);
                     reader = command.ExecuteReader();
@@ -592,7 +592,7 @@ public class ErgMaterialDao
 
                 foreach (int id in materialIdList)
                 {
-                    sgo.ToxicGases.Add(GetMaterialById(id));
+                    sgo.TihGases.Add(GetMaterialById(id));
                 }
 
             }
@@ -683,17 +683,17 @@ public class ErgMaterialDao
     public static bool AreDistinctEntries(MaterialRecord first, MaterialRecord second)
     {
         return first.LargeDistance.Isolation != second.LargeDistance.Isolation ||
-            first.LargeMetricDistance.Isolation != second.LargeMetricDistance.Isolation ||
-            first.LargeDistance.ProtectiveDay != second.LargeDistance.ProtectiveDay ||
-            first.LargeMetricDistance.ProtectiveDay != second.LargeMetricDistance.ProtectiveDay ||
-            first.LargeDistance.ProtectiveNight != second.LargeDistance.ProtectiveNight ||
-            first.LargeMetricDistance.ProtectiveNight != second.LargeMetricDistance.ProtectiveNight ||
+            first.LargeDistanceMeter.Isolation != second.LargeDistanceMeter.Isolation ||
+            first.LargeDistance.ProtectionDay != second.LargeDistance.ProtectionDay ||
+            first.LargeDistanceMeter.ProtectionDay != second.LargeDistanceMeter.ProtectionDay ||
+            first.LargeDistance.ProtectionNight != second.LargeDistance.ProtectionNight ||
+            first.LargeDistanceMeter.ProtectionNight != second.LargeDistanceMeter.ProtectionNight ||
             first.SmallDistance.Isolation != second.SmallDistance.Isolation ||
-            first.SmallMetricDistance.Isolation != second.SmallMetricDistance.Isolation ||
-            first.SmallDistance.ProtectiveDay != second.SmallDistance.ProtectiveDay ||
-            first.SmallMetricDistance.ProtectiveDay != second.SmallMetricDistance.ProtectiveDay ||
-            first.SmallDistance.ProtectiveNight != second.SmallDistance.ProtectiveNight ||
-            first.SmallMetricDistance.ProtectiveNight != second.SmallMetricDistance.ProtectiveNight;
+            first.SmallDistanceMeter.Isolation != second.SmallDistanceMeter.Isolation ||
+            first.SmallDistance.ProtectionDay != second.SmallDistance.ProtectionDay ||
+            first.SmallDistanceMeter.ProtectionDay != second.SmallDistanceMeter.ProtectionDay ||
+            first.SmallDistance.ProtectionNight != second.SmallDistance.ProtectionNight ||
+            first.SmallDistanceMeter.ProtectionNight != second.SmallDistanceMeter.ProtectionNight;
     }
 
     /// <summary>
@@ -727,8 +727,8 @@ public class ErgMaterialDao
             {
                 sgo = new MaterialRecord();
                 sgo.Name = reader.GetString(0);
-                sgo.Identifier = int.Parse(reader.GetString(1));
-                sgo.Id = reader.GetInt32(2);
+                sgo.UnNumber = int.Parse(reader.GetString(1));
+                sgo.ErgTiipadDistancesId = reader.GetInt32(2);
                 sgo.MaterialId = reader.GetInt32(3);
 
                 if (!reader.IsDBNull(4))
@@ -738,23 +738,23 @@ public class ErgMaterialDao
 
                 if (!reader.IsDBNull(5))
                 {
-                    sgo.SmallMetricDistance.Isolation = reader.GetString(5);
+                    sgo.SmallDistanceMeter.Isolation = reader.GetString(5);
                 }
 
-                sgo.SmallMetricDistance.ProtectiveDay = reader.GetString(6);
-                sgo.SmallMetricDistance.ProtectiveNight = reader.GetString(7);
+                sgo.SmallDistanceMeter.ProtectionDay = reader.GetString(6);
+                sgo.SmallDistanceMeter.ProtectionNight = reader.GetString(7);
 
-                sgo.LargeMetricDistance.Isolation = reader.GetString(8);
-                sgo.LargeMetricDistance.ProtectiveDay = reader.GetString(9);
-                sgo.LargeMetricDistance.ProtectiveNight = reader.GetString(10);
+                sgo.LargeDistanceMeter.Isolation = reader.GetString(8);
+                sgo.LargeDistanceMeter.ProtectionDay = reader.GetString(9);
+                sgo.LargeDistanceMeter.ProtectionNight = reader.GetString(10);
 
                 sgo.SmallDistance.Isolation = reader.GetString(11);
-                sgo.SmallDistance.ProtectiveDay = reader.GetString(12);
-                sgo.SmallDistance.ProtectiveNight = reader.GetString(13);
+                sgo.SmallDistance.ProtectionDay = reader.GetString(12);
+                sgo.SmallDistance.ProtectionNight = reader.GetString(13);
 
                 sgo.LargeDistance.Isolation = reader.GetString(14);
-                sgo.LargeDistance.ProtectiveDay = reader.GetString(15);
-                sgo.LargeDistance.ProtectiveNight = reader.GetString(16);
+                sgo.LargeDistance.ProtectionDay = reader.GetString(15);
+                sgo.LargeDistance.ProtectionNight = reader.GetString(16);
 
                 sgo.IsWaterReactive = reader.GetInt16(17);
 

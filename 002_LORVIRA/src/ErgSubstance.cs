@@ -102,7 +102,7 @@ public class HazardRecord {
 		}
 	}
 
-	public int MaterialId {
+	public int IsWaterReactive {
 		get {
 			return is_water_reactive;
 		}
@@ -128,10 +128,6 @@ public class HazardRecord {
 	}
 }
 
-/// <summary>
-/// Hides the base MaterialId with its own field, so the value seen depends on whether the reference
-/// is typed as HazardRecord or MaterialRecord.
-/// </summary>
 public class MaterialRecord : HazardRecord {
 	private string name;
 
@@ -165,11 +161,7 @@ public class MaterialRecord : HazardRecord {
 		}
 	}
 
-	/// <summary>
-	/// Declared with new, not override, so reads through a HazardRecord reference return the base
-	/// property instead.
-	/// </summary>
-	public new int MaterialId {
+	public int MaterialId {
 		get {
 			return materialId;
 		}

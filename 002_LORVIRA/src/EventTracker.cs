@@ -106,7 +106,7 @@ public class EventTracker
 			}
 		}
 		
-		String dir = AppPaths2.FullPath();
+		String dir = AppPaths2.FullPath;
 		String fileName = Path.Combine(dir, FILE_NAME_ROOT + ".txt");
 		FileInfo fi = new FileInfo(fileName);
 

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Collections.Generic;
 using LORVIRA.Wiser.DataAccess.Data;
+using LORVIRA.Wiser.Logic.Util;
 using System.Windows.Forms;
 
 /// <summary>
@@ -67,7 +69,7 @@ public class GuidePageDisplayControl : ErgBaseControl
             List<ErgGuidePage> ergGuidePages = new List<ErgGuidePage>();
             // The formatter takes a list, so the single page is wrapped in one.
             ergGuidePages.Add(ergGuidePage);
-			guidePageWebBrwsr.DocumentText(ErgGuidePageFormatter.TransformToHtml(ergGuidePages, false), null);
+			guidePageWebBrwsr.DocumentText(GuidePageDataFormatter.FormatAllGuidePageInBrowser(new ArrayList(ergGuidePages), false, null), null);
 				                    
         }
 

@@ -24,7 +24,7 @@ public class  ImageResource : IImageSource
     {
         get
         {
-            return mImage.GetImageThumbHeight();
+            return mImage.ImageFileName;
         }
     }
 
@@ -32,7 +32,7 @@ public class  ImageResource : IImageSource
     {
         get
         {
-            return mImage.GetBibliography();
+            return mImage.Image;
         }
     }
 }

@@ -6,7 +6,7 @@ using LORVIRA.Wiser.Logic;
 #region ErgImageCollection class
 
 /// <summary>
-/// Both setters mark the image list for reload; ErgImages queries the repository whenever the list
+/// Both setters mark the image list for reload; ErgImages queries the repository once after the list
 /// is marked.
 /// </summary>
 public class ErgImageCollection
@@ -56,7 +56,10 @@ public class ErgImageCollection
     get
     {
       if (mDirty)
+      {
         mErgImageList = ErgImageRepository.GetImagesByType(mErgImageType, mRestrictToSearchValues);
+        mDirty = false;
+      }
       return mErgImageList;
     }
   }

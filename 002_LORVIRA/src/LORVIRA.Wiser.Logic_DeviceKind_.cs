@@ -101,6 +101,40 @@ public class AppState
     return osMajorVersion_ >= 5 && Platform == HandheldPlatform.PocketPc;
   }
 
+  /// <summary>
+  /// The platform is only queried on the device, so at design time this is false.
+  /// </summary>
+  public static bool IsPhone()
+  {
+    return !designMode_ && platform_ == HandheldPlatform.Smartphone;
+  }
+
+  /// <summary>
+  /// True when the configured database is a SQL Server one rather than the local file.
+  /// </summary>
+  public static bool IsSQLServerRunning()
+  {
+    return "sql2000".Equals(AppSettings.GetSetting(AppSettings.SETTINGNAME_DB_TYPE));
+  }
+
+  /// <summary>
+  /// True when the database cannot be reached, so there is no data to show.
+  /// </summary>
+  public static bool CheckIfOfflineOrError()
+  {
+    try
+    {
+      System.Data.IDbConnection conn = DatabaseConnection.Instance.GetConnection();
+      DatabaseConnection.OpenConnection(conn);
+      DatabaseConnection.CloseConnection(conn);
+      return false;
+    }
+    catch (Exception)
+    {
+      return true;
+    }
+  }
+
   public static bool IsOsVersionBelow4()
   {
     return osMajorVersion_ <= 3;

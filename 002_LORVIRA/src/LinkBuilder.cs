@@ -33,7 +33,7 @@ public class  LinkBuilder
         InitHtml();
         // Example footer: Printed by ProductName (Version)<br />Company.
         string footer = new StringBuilder().Append("Printed by ").Append(AppVersionInfo.ProductName)
-			.Append(" (").Append(AppVersionInfo.VersionString).Append(")<br />").Append(AppVersionInfo.CompanyName)
+			.Append(" (").Append(AppVersionInfo.VersionString()).Append(")<br />").Append(AppVersionInfo.CompanyName)
             .ToString();
 
         sHtml = sHtml.Replace(

@@ -36,6 +36,10 @@ public class LocalizedUserControl : UserControl {
     }
   }
 
+  public void SetOrientationAware(bool value) {
+    orientationAware = value;
+  }
+
   # endregion Properties 
 
   # region Methods (9) 
@@ -51,7 +55,7 @@ public class LocalizedUserControl : UserControl {
     // applied, so later calls do nothing. In simulator mode, or when IsOrientationAware is false,
     // nothing is applied and firstLoad stays true, so a later call can still apply it once the
     // flag is set.
-    if (!AppState.IsSimulatorMode && firstLoad && orientationAware) {
+    if (!AppState.IsDesignMode() && firstLoad && orientationAware) {
       if (AppState.GetOrientation() == AppState.OrientationType.Landscape) {
         // Landscape and portrait layouts are stored as separate culture resource sets, so the
         // culture name chosen here selects which layout's resources are loaded.

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LORVIRA.Wiser.DataAccess.Data;
+using MenuItem = System.Windows.Forms.MenuItem;
 using LORVIRA.Wiser.GuiCore.ERG.Controls;
 
 /// <summary>
@@ -191,7 +192,7 @@ public class MaterialDisplayControl : ErgBaseControl
     {
         // Re-raises the distance control's navigation request as this control's own, keeping its
         // view and material.
-        OnNavigationEvent( new NavigationEventArgs(((NavigationEventArgs)e).NavigationViewEnum, ((NavigationEventArgs)e).ErgMaterialUI) );
+        OnNavigationEvent( new NavigationEventArgs(((NavigationEventArgs)e).Link, ((NavigationEventArgs)e).ErgMaterial) );
     }
 
 	#region member variables

@@ -17,7 +17,7 @@ public class ModeDataAccess
 	public ArrayList GetModes()
 	{
 		ArrayList modes = new ArrayList();
-		IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+		IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 		IDataReader rows = null;
 		try
 		{
@@ -59,7 +59,7 @@ public class ModeDataAccess
 	//*************************************
 	public AppModeTdc GetMode(int modeId)
 	{
-		IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+		IDbConnection conn = DatabaseConnection.Instance.GetConnection();
 		IDataReader rows = null;
 		try
 		{

@@ -126,7 +126,7 @@ public class ProtectiveDistanceDisplayControl : UserControl
     /// </summary>
     private void OnOpenWiserLink(object sender, WiserUrlEventArgs e)
     {
-        if ( e.EntityName == "wiser" && e.Name == "ViewMaterial" )
+        if ( e.Protocol == "wiser" && e.Name == "ViewMaterial" )
         {
             HazardMaterial material = ErgMaterialDao.GetMaterialById(int.Parse(e.Arguments["materialId"]));
             // Always asks for the guideline view of the linked material.

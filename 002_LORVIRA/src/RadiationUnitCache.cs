@@ -42,7 +42,7 @@ public class RadiationUnitCache
         {
 
             IDataReader reader = null;
-            IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+            IDbConnection conn = DatabaseConnection.Instance.GetConnection();
             try
             {
                 using (IDbCommand cmd = conn.CreateCommand())
@@ -89,7 +89,7 @@ public class RadiationUnitCache
     {
         List<RadiationUnit> rtn = new List<RadiationUnit>();
         IDataReader reader = null;
-        IDbConnection conn = DatabaseConnection.Instance().GetConnection();
+        IDbConnection conn = DatabaseConnection.Instance.GetConnection();
         try
         {
             using (IDbCommand cmd = conn.CreateCommand())

@@ -76,10 +76,10 @@ public class RadiationUnitConversionModel {
     double convertedValue = originalValue;
     // A null conversion, or a source that is the conversion's from-unit, runs in the forward
     // direction. Any other source runs the stored conversion in reverse by dividing by its value.
-    if (radiationUnitConversion == null || (sourceRadiationUnit.RadiationUnit.Id == radiationUnitConversion.FromRadiationUnit.Id)) {
+    if (radiationUnitConversion == null || (sourceRadiationUnit.RadiationUnit.RadiationUnitId == radiationUnitConversion.SourceUnit.RadiationUnitId)) {
       // UnitMultiples of from_unit
       if(radiationUnitConversion != null) {
-        convertedValue *= radiationUnitConversion.Value;
+        convertedValue *= radiationUnitConversion.ConversionFactor;
       }
       // A multiple is a scale on the base unit: scale up by the source multiple, then down by the
       // destination. For example, 5 with source multiple 1000, destination 1 and conversion 2
@@ -94,7 +94,7 @@ public class RadiationUnitConversionModel {
       }
     } else {
       // UnitConversion, if any
-      convertedValue /= radiationUnitConversion.Value;
+      convertedValue /= radiationUnitConversion.ConversionFactor;
 
       // UnitMultiples of from_unit
       if(sourceRadiationUnit.RadiationUnitMultiple != null) {
@@ -109,7 +109,7 @@ public class RadiationUnitConversionModel {
 
     // apply conversion ratio
     if (selectedConversionRatio != null && radiationUnitConversion != null) {
-      if (sourceRadiationUnit.RadiationUnit.Id == radiationUnitConversion.FromRadiationUnit.Id) {
+      if (sourceRadiationUnit.RadiationUnit.RadiationUnitId == radiationUnitConversion.SourceUnit.RadiationUnitId) {
         convertedValue *= selectedConversionRatio.Value;
       } else {
         convertedValue /= selectedConversionRatio.Value;

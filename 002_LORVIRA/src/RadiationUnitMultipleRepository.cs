@@ -45,7 +45,7 @@ public class RadiationUnitMultipleRepository
                 IDataParameter param = cmd.CreateParameter();
                 param.ParameterName = "@radiationUnitId";
                 // Passed as a parameter rather than concatenated into the SQL text.
-                param.Value = radiationUnit.Id;
+                param.Value = radiationUnit.RadiationUnitId;
                 cmd.Parameters.Add(param);
 
                 DatabaseConnection.OpenConnection(conn);

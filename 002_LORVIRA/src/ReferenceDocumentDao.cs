@@ -81,7 +81,7 @@ public class ReferenceDocumentDao
 			if(reader.Read())
 			{
 				// Content is stored as a blob and turned into text here.
-				content = BinaryDataConverter.BytesToString(DbHelper.GetBytes(reader, 0));
+				content = BinaryDataConverter.Decompress(DbHelper.GetBytes(reader, 0));
 			}
 		}
 		catch (System.Exception e)

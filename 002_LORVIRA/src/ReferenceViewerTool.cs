@@ -335,7 +335,7 @@ public class ReferenceViewerTool : BaseToolControl, IHistoricalStateHolder {
 
   private void AppendTopicHyperLinkTextBuilder(System.Text.StringBuilder contentBuilder, DocumentNode parentTopic, int subTopicSectionLevel) {
     // Goes through each child topic
-    List<DocumentNode> childTopics = parentTopic != null ? parentTopic.Children : this.TopicType.Topics;
+    List<DocumentNode> childTopics = parentTopic != null ? parentTopic.Children : this.TopicType.GetRootTopics();
     StringBuilder innerBuilder = new StringBuilder();
 
     foreach (DocumentNode eachChild in childTopics) {

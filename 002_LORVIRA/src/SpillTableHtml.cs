@@ -196,11 +196,11 @@ public static class SpillTableHtml
 
         // check to see if there are TIHs in this collection
         bool isThereTIH = false;
-        // A single record with a nonzero MaterialId is enough to add the TIH column to every row
+        // A single water-reactive record is enough to add the TIH column to every row
         // of the combined table.
         foreach (MaterialRecord l in evacDist)
         {
-            if (((HazardRecord)l).MaterialId != 0)
+            if (l.IsWaterReactive != 0)
             {
                 isThereTIH = true;
                 break;
@@ -218,16 +218,16 @@ public static class SpillTableHtml
                     // Each cell stacks the evacuation distance above the plain distance with a
                     // <br/>. The second ID cell turns newlines into <hr> separators.
                     row.Append(rowWithDay)
-                    .Append(l.ID)
-                    .Append(rowspan1).Append(l.ID.Replace("\n","<hr>"))
-                    .Append(rowspan2).Append(l.SmallEvacuationDistance.Isolation).Append("<br/>").Append(l.SmallDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(l.SmallEvacuationDistance.Day).Append("<br/>").Append(l.SmallDistance.Day)
+                    .Append(l.UnNumber)
+                    .Append(rowspan1).Append(l.Name.Replace("\n","<hr>"))
+                    .Append(rowspan2).Append(l.SmallDistanceMeter.Isolation).Append("<br/>").Append(l.SmallDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(l.SmallDistanceMeter.ProtectionDay).Append("<br/>").Append(l.SmallDistance.ProtectionDay)
                     .Append("</td>")
-                    .Append(TIIPAD_TABLE_DIST_NIGHT_COMBINED).Append(l.SmallEvacuationDistance.Night).Append("<br/>").Append(l.SmallDistance.Night).Append(rowspan2)
-                    .Append(l.LargeEvacuationDistance.Isolation).Append("<br/>").Append(l.LargeDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(l.LargeEvacuationDistance.Day).Append("<br/>").Append(l.LargeDistance.Day)
+                    .Append(TIIPAD_TABLE_DIST_NIGHT_COMBINED).Append(l.SmallDistanceMeter.ProtectionNight).Append("<br/>").Append(l.SmallDistance.ProtectionNight).Append(rowspan2)
+                    .Append(l.LargeDistanceMeter.Isolation).Append("<br/>").Append(l.LargeDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(l.LargeDistanceMeter.ProtectionDay).Append("<br/>").Append(l.LargeDistance.ProtectionDay)
                     .Append("</td>")
-                    .Append(TIIPAD_TABLE_DIST_NIGHT_COMBINED).Append(l.LargeEvacuationDistance.Night).Append("<br/>").Append(l.LargeDistance.Night);
+                    .Append(TIIPAD_TABLE_DIST_NIGHT_COMBINED).Append(l.LargeDistanceMeter.ProtectionNight).Append("<br/>").Append(l.LargeDistance.ProtectionNight);
 
                     // When the column exists, rows without TIH data still get an N/A cell so every
                     // row has the same number of cells as the header.
@@ -247,11 +247,11 @@ public static class SpillTableHtml
                 default:
                     // Day and night go on separate rows here. The ID and distance cells use
                     // rowspan=2 to cover both.
-                    row.Append(rowWithDay).Append(l.ID).Append(rowspan1).Append(l.ID.Replace("\n","<hr>")).Append(rowspan2).Append(l.SmallEvacuationDistance.Isolation).Append("<br/>").Append(l.SmallDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY).Append(l.SmallEvacuationDistance.Day).Append("<br/>").Append(l.SmallDistance.Day)
+                    row.Append(rowWithDay).Append(l.UnNumber).Append(rowspan1).Append(l.Name.Replace("\n","<hr>")).Append(rowspan2).Append(l.SmallDistanceMeter.Isolation).Append("<br/>").Append(l.SmallDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY).Append(l.SmallDistanceMeter.ProtectionDay).Append("<br/>").Append(l.SmallDistance.ProtectionDay)
                     .Append(TIIPAD_TABLE_ROW_CLOSE)
                     .Append("<tr align=\"center\">")
-                    .Append(TIIPAD_TABLE_DIST_NIGHT).Append(l.SmallEvacuationDistance.Night).Append("<br/>").Append(l.SmallDistance.Night)
+                    .Append(TIIPAD_TABLE_DIST_NIGHT).Append(l.SmallDistanceMeter.ProtectionNight).Append("<br/>").Append(l.SmallDistance.ProtectionNight)
                     .Append(TIIPAD_TABLE_ROW_CLOSE);
                     
                     if (tihString != null)
@@ -264,11 +264,11 @@ public static class SpillTableHtml
                     // A fresh builder is used so the large-table row does not repeat the
                     // small-table content.
                     row = new StringBuilder();
-                    row.Append(rowWithDay).Append(l.ID).Append(rowspan1).Append(l.ID.Replace("\n","<hr>")).Append(rowspan2).Append(l.LargeEvacuationDistance.Isolation).Append("<br/>").Append(l.LargeDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY).Append(l.LargeEvacuationDistance.Day).Append("<br/>").Append(l.LargeDistance.Day)
+                    row.Append(rowWithDay).Append(l.UnNumber).Append(rowspan1).Append(l.Name.Replace("\n","<hr>")).Append(rowspan2).Append(l.LargeDistanceMeter.Isolation).Append("<br/>").Append(l.LargeDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY).Append(l.LargeDistanceMeter.ProtectionDay).Append("<br/>").Append(l.LargeDistance.ProtectionDay)
                     .Append(TIIPAD_TABLE_ROW_CLOSE)
                     .Append("<tr align=\"center\">")
-                    .Append(TIIPAD_TABLE_DIST_NIGHT).Append(l.LargeEvacuationDistance.Night).Append("<br/>").Append(l.LargeDistance.Night)
+                    .Append(TIIPAD_TABLE_DIST_NIGHT).Append(l.LargeDistanceMeter.ProtectionNight).Append("<br/>").Append(l.LargeDistance.ProtectionNight)
                     .Append(TIIPAD_TABLE_ROW_CLOSE);
 
                     if (tihString != null)
@@ -369,13 +369,13 @@ public static class SpillTableHtml
                     {
                         row.Append(note).Append(rowspan1);
                     }
-                    row.Append(resultItem.SmallEvacuationDistance.Isolation).Append("<br/>").Append(resultItem.SmallDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(resultItem.SmallEvacuationDistance.Day).Append("<br/>").Append(resultItem.SmallDistance.Day)
-                    .Append("</td><td class=\"ergDistanceNight\">").Append(resultItem.SmallEvacuationDistance.Night).Append("<br/>").Append(resultItem.SmallDistance.Night)
+                    row.Append(resultItem.SmallDistanceMeter.Isolation).Append("<br/>").Append(resultItem.SmallDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(resultItem.SmallDistanceMeter.ProtectionDay).Append("<br/>").Append(resultItem.SmallDistance.ProtectionDay)
+                    .Append("</td><td class=\"ergDistanceNight\">").Append(resultItem.SmallDistanceMeter.ProtectionNight).Append("<br/>").Append(resultItem.SmallDistance.ProtectionNight)
                     .Append(rowspan2)
-                    .Append(resultItem.LargeEvacuationDistance.Isolation).Append("<br/>").Append(resultItem.LargeDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(resultItem.LargeEvacuationDistance.Day).Append("<br/>").Append(resultItem.LargeDistance.Day)
-                    .Append("</td><td class=\"ergDistanceNight\">").Append(resultItem.LargeEvacuationDistance.Night).Append("<br/>").Append(resultItem.LargeDistance.Night).Append("</td>")
+                    .Append(resultItem.LargeDistanceMeter.Isolation).Append("<br/>").Append(resultItem.LargeDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY_COMBINED).Append(resultItem.LargeDistanceMeter.ProtectionDay).Append("<br/>").Append(resultItem.LargeDistance.ProtectionDay)
+                    .Append("</td><td class=\"ergDistanceNight\">").Append(resultItem.LargeDistanceMeter.ProtectionNight).Append("<br/>").Append(resultItem.LargeDistance.ProtectionNight).Append("</td>")
                     .Append(TIIPAD_TABLE_ROW_CLOSE);
                     sbCombinedTable.Append(row.ToString());
                     break;
@@ -385,11 +385,11 @@ public static class SpillTableHtml
                     {
                         row.Append(note).Append(rowspan1);
                     }
-                    row.Append(resultItem.SmallEvacuationDistance.Isolation).Append("<br/>").Append(resultItem.SmallDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY).Append(resultItem.SmallEvacuationDistance.Day).Append("<br/>").Append(resultItem.SmallDistance.Day)
+                    row.Append(resultItem.SmallDistanceMeter.Isolation).Append("<br/>").Append(resultItem.SmallDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY).Append(resultItem.SmallDistanceMeter.ProtectionDay).Append("<br/>").Append(resultItem.SmallDistance.ProtectionDay)
                     .Append(TIIPAD_TABLE_ROW_CLOSE)
                     .Append("<tr align=\"center\"><td class=\"ergDistanceNight\"><B>NIGHT</B><br/>")
-                    .Append(resultItem.SmallEvacuationDistance.Night).Append("<br/>").Append(resultItem.SmallDistance.Night)
+                    .Append(resultItem.SmallDistanceMeter.ProtectionNight).Append("<br/>").Append(resultItem.SmallDistance.ProtectionNight)
                     .Append(TIIPAD_TABLE_ROW_CLOSE);
                     sbSmallTable.Append(row.ToString());
 
@@ -399,11 +399,11 @@ public static class SpillTableHtml
                     {
                         row.Append(note).Append(rowspan1);
                     }
-                    row.Append(resultItem.LargeEvacuationDistance.Isolation).Append("<br/>").Append(resultItem.LargeDistance.Isolation)
-                    .Append(TIIPAD_TABLE_DIST_DAY).Append(resultItem.LargeEvacuationDistance.Day).Append("<br/>").Append(resultItem.LargeDistance.Day)
+                    row.Append(resultItem.LargeDistanceMeter.Isolation).Append("<br/>").Append(resultItem.LargeDistance.Isolation)
+                    .Append(TIIPAD_TABLE_DIST_DAY).Append(resultItem.LargeDistanceMeter.ProtectionDay).Append("<br/>").Append(resultItem.LargeDistance.ProtectionDay)
                     .Append(TIIPAD_TABLE_ROW_CLOSE)
                     .Append("<tr align=\"center\"><td class=\"ergDistanceNight\"><B>NIGHT</B><br/>")
-                    .Append(resultItem.LargeEvacuationDistance.Night).Append("<br/>").Append(resultItem.LargeDistance.Night)
+                    .Append(resultItem.LargeDistanceMeter.ProtectionNight).Append("<br/>").Append(resultItem.LargeDistance.ProtectionNight)
                     .Append(TIIPAD_TABLE_ROW_CLOSE);
                         sbLargeTable.Append(row.ToString());
 
@@ -448,10 +448,10 @@ public static class SpillTableHtml
     private static string GetTIHString(MaterialRecord evacDist)
     {
         string tihString = null;
-        if (evacDist.Tihs.Count > 0)
+        if (evacDist.TihGases.Count > 0)
         {
             StringBuilder sbTIH = new StringBuilder();
-            foreach (HazardMaterial ti in evacDist.Tihs)
+            foreach (HazardMaterial ti in evacDist.TihGases)
             {
                 // Skips a gas whose formula already appears in the text built so far. The match is
                 // an ordinal substring check, so a formula contained in an earlier line is also

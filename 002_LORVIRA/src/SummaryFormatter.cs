@@ -4,7 +4,7 @@ using LORVIRA.Wiser.DataAccess.Data;
 
 public class SummaryFormatter {
 	public string FormatPage(ErgGuidePage ergGuidePage) {
-		return ErgGuidePageFormatter.Format(ergGuidePage);
+		return LORVIRA.Wiser.Logic.Util.GuidePageDataFormatter.FormatErgForControl(ergGuidePage);
 	}
 
 	public string FormatSummary(List<HazardRecord> substancesMaterialIdList) {

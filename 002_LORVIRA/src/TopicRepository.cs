@@ -20,7 +20,7 @@ public class TopicRepository
         IDataReader mySqlReader = null;
         // The connection comes from the shared DatabaseConnection. The finally block always passes
         // it to CloseConnection, on success or failure.
-        IDbConnection myDbConnection = DatabaseConnection.Instance().GetConnection();
+        IDbConnection myDbConnection = DatabaseConnection.Instance.GetConnection();
 
         // Wrap everything in the try/catch block so we can wrap it in a ChartException
         try
@@ -95,7 +95,7 @@ public class TopicRepository
         DocumentNode returnvalue = null;
 
         IDataReader mySqlReader = null;
-        IDbConnection myDbConnection = DatabaseConnection.Instance().GetConnection();
+        IDbConnection myDbConnection = DatabaseConnection.Instance.GetConnection();
 
         // Wrap everything in the try/catch block so we can wrap it in a ChartException
         try
@@ -172,7 +172,7 @@ public class TopicRepository
         DocumentNode returnvalue = null;
 
         IDataReader mySqlReader = null;
-        IDbConnection myDbConnection = DatabaseConnection.Instance().GetConnection();
+        IDbConnection myDbConnection = DatabaseConnection.Instance.GetConnection();
 
         // Wrap everything in the try/catch block so we can wrap it in a ChartException
         try
@@ -241,7 +241,7 @@ public class TopicRepository
         DocumentNode returnValue = null;
 
         IDataReader mySqlReader = null;
-        IDbConnection myDbConnection = DatabaseConnection.Instance().GetConnection();
+        IDbConnection myDbConnection = DatabaseConnection.Instance.GetConnection();
 
         // Wrap everything in the try/catch block so we can wrap it in a ChartException
         try
@@ -308,7 +308,7 @@ public class TopicRepository
         List<DocumentNode> listTopics = new List<DocumentNode>();
 
         IDataReader mySqlReader = null;
-        IDbConnection myDbConnection = DatabaseConnection.Instance().GetConnection();
+        IDbConnection myDbConnection = DatabaseConnection.Instance.GetConnection();
 
         // Wrap everything in the try/catch block so we can wrap it in a ChartException
         try

@@ -242,7 +242,7 @@ public class RadiationUnitConversionDao
 					
 					System.Data.IDataParameter param = dbcmd.CreateParameter();
 					param.ParameterName = "@radiationUnitId";
-					param.Value = unit.Id;
+					param.Value = unit.RadiationUnitId;
 					dbcmd.Parameters.Add(param);
 					DatabaseConnection.OpenConnection(dbCon);
 					
@@ -254,8 +254,8 @@ public class RadiationUnitConversionDao
 				// true for any nonzero value.
 				unitList.Add(new RadiationUnitConversion((int)(long)reader[RADIATION_UNIT_CONVERSION_ID],
 					
-					RadiationUnitCache.Instance.GetUnit((int)(long)reader[SOURCE_RADATION_UNIT_ID]),
-					RadiationUnitCache.Instance.GetUnit((int)(long)reader[DESTINATION_RADATION_UNIT_ID]),
+					RadiationUnitCache.Instance().GetUnit((int)(long)reader[SOURCE_RADATION_UNIT_ID]),
+					RadiationUnitCache.Instance().GetUnit((int)(long)reader[DESTINATION_RADATION_UNIT_ID]),
 					(double)reader[CONVERSION_FACTOR],
 					! ((long)reader[USE_QUALITY_FACTOR] == 0)));
 			}

@@ -12,7 +12,6 @@ using System;
 using System.Collections;
 using LORVIRA.Wiser.DataAccess.Data;
 using LORVIRA.Wiser.DataAccess.DAO;
-using LORVIRA.Wiser.DataAccess.Sort;
 using LORVIRA.Wiser.DataAccess.Util;
 using LORVIRA.Wiser.Logic.Util;
 

@@ -43,7 +43,7 @@ namespace LORVIRA.Wiser.WebServicesUtil {
             // fails as a whole, so no instance is returned.
             try {
                 if (System.IO.File.Exists(
-                            LORVIRA.Wiser.Common.Util.ApplicationPath.AppendFileName( "config.xml" )))
+                            AppPaths.ResolveAppRelativePath( "config.xml" )))
                 {
                     // The value stored under this exact key, spaces included, becomes the endpoint
                     // for every later call unless the caller assigns Url again.

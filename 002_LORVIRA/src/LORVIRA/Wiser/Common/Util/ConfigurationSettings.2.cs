@@ -50,7 +50,7 @@ namespace LORVIRA.Wiser.Common.Util
  
 		static ConfigurationSettings() 
 		{ 
-			CONFIGFILENAME = ApplicationPath.AppendFileName("userdata\\wiser.config");
+			CONFIGFILENAME = AppPaths.ResolveAppRelativePath("userdata\\wiser.config");
 		}
 
 		public static bool ConfigFileExists()

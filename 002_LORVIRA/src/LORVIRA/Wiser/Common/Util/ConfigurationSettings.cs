@@ -29,7 +29,7 @@ namespace LORVIRA.Wiser.Common.Util
             }
 
             XmlDocument configDoc = new XmlDocument();
-            FileStream stream = new FileStream(ApplicationPath.AppendFileName(CONFIG_FILE), FileMode.Open, FileAccess.Read);
+            FileStream stream = new FileStream(AppPaths.ResolveAppRelativePath(CONFIG_FILE), FileMode.Open, FileAccess.Read);
             stream.Position = 0;
             configDoc.Load(stream);
             stream.Close();
@@ -57,7 +57,7 @@ namespace LORVIRA.Wiser.Common.Util
 
         public static bool ConfigFileExists()
         {
-            return File.Exists(ApplicationPath.AppendFileName(CONFIG_FILE));
+            return File.Exists(AppPaths.ResolveAppRelativePath(CONFIG_FILE));
         }
 
         public static Hashtable AppSettings

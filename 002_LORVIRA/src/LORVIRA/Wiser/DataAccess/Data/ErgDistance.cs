@@ -6,7 +6,6 @@
  */
 using System;
 using System.Collections.Generic;
-using LORVIRA.Wiser.DataAccess.Data.ResultsBase;
 
 namespace LORVIRA.Wiser.DataAccess.Data
 {

@@ -60,7 +60,7 @@ namespace LORVIRA.Wiser.DataAccess.Data
             }
         }
 
-        public List<ElementSentence> ErgSentences
+        public List<ErgSentence> ErgSentences
         {
             get
             {

@@ -40,7 +40,7 @@ namespace LORVIRA.Wiser.DataAccess.Data
             get
             {
                 if (this.radiationUnits == null)
-                    this.radiationUnits = RadiationUnitCache.Instance.GetUnitsByType(this);
+                    this.radiationUnits = RadiationUnitCache.Instance().GetUnitsByType(this);
 
                 return this.radiationUnits;
             }

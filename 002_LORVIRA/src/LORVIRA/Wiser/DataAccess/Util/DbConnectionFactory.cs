@@ -104,7 +104,7 @@ namespace LORVIRA.Wiser.DataAccess.Util
                     // backslash and then wiser.db. Anything after the file name stays in the
                     // suffix.
                     string prefix = connectionString.Substring(0, (index + DATASOURCE_TAG.Length));
-                    string appdir = ApplicationPath.AppendFileName("");
+                    string appdir = AppPaths.ResolveAppRelativePath("");
                     string suffix = connectionString.Substring(index + DATASOURCE_TAG.Length);
                     connectionString = prefix + appdir + "\\" + suffix;
                 }

@@ -39,11 +39,11 @@ namespace LORVIRA.Wiser.DataAccess.Util
         /// </summary>
         public UserData(string path)
         {
-            string oldpath = ApplicationPath.AppendFileName(USER_DATA_FILE_OLD);
+            string oldpath = AppPaths.ResolveAppRelativePath(USER_DATA_FILE_OLD);
 
             if(path == null)
             {
-                userDataFilePath = ApplicationPath.AppendFileName(USER_DATA_FILE);
+                userDataFilePath = AppPaths.ResolveAppRelativePath(USER_DATA_FILE);
 				if(!File.Exists(userDataFilePath)&&File.Exists(oldpath))
 				{    File.Move(oldpath, userDataFilePath);     }
 

@@ -183,7 +183,7 @@ namespace LORVIRA.Wiser.GUI.Controls
             btnTopics.Enabled = true;
             
             // Point the default image path at the application's image folder
-            string displayContent = referenceDocument.Content.Replace("images/", "file://" + Wiser.Common.Util.ApplicationPath.AppendFileName("images\\"));
+            string displayContent = referenceDocument.Content.Replace("images/", "file://" + AppPaths.ResolveAppRelativePath("images\\"));
 
             // The document's Images are passed along with the rewritten content.
             webBrowser.SetDocumentSnippet(displayContent, null, referenceDocument.Images);

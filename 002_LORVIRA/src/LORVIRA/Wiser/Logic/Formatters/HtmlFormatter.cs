@@ -28,7 +28,7 @@ namespace LORVIRA.Wiser.Logic.Formatters
 
         static HtmlFormatter()
         {
-            String urlCssLocation = FormatResource.FileUrlPrefix + ApplicationPath.AppendFileName(FormatResource.RelativeCssLocation);
+            String urlCssLocation = FormatResource.FileUrlPrefix + AppPaths.ResolveAppRelativePath(FormatResource.RelativeCssLocation);
             sHtml = FormatResource.StandardHtml.Replace(FormatResource.HtmlCssLocation, urlCssLocation);
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using log4net;
 using LORVIRA.Wiser.DataAccess.Data;
-using LORVIRA.Wiser.DataAccess.Dao;
 
 namespace LORVIRA.Wiser.Logic.Providers
 {

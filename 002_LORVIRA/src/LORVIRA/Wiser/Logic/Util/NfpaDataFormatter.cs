@@ -168,14 +168,14 @@ namespace LORVIRA.Wiser.Logic.Util {
             {
                 fomattedString = imagePathReplaceText.Replace(
                    "<IMAGE_PATH>",
-                   "file://"+ApplicationPath.FullAppPath
+                   "file://"+AppPaths.ApplicationDirectory
                 );
             }
             else
             {
                 fomattedString = imagePathReplaceText.Replace(
                    "<IMAGE_PATH>",
-                   ApplicationPath.FullAppPath).Replace(
+                   AppPaths.ApplicationDirectory).Replace(
                         "file:\\", "file://"
                     );
             }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 using log4net;
 using LORVIRA.Wiser.DataAccess.Data;
+using MenuItem = System.Windows.Forms.MenuItem;
 
 namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 {
@@ -152,7 +153,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         {
             // Every child view's handler funnels into here, so history and enabling are handled in
             // one place.
-            NavigationViewEnums targetView = navArgs.Navigation;
+            NavigationViewEnums targetView = navArgs.Link;
 
             //intercept navigations that should open as dialogs
             if (targetView.Equals(NavigationViewEnums.REFERENCE_TOPICS))
@@ -205,7 +206,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
                     currentControl = imageViewerControl1;
                     break;
                 case NavigationViewEnums.GUIDE_LINE:
-                    materialGuidelineControl1.SetErgMaterial(navArgs.Material);
+                    materialGuidelineControl1.SetErgMaterial(navArgs.ErgMaterial);
                     currentControl = materialGuidelineControl1;
                     break;
                 default:
@@ -237,7 +238,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         {
             // The current view gets the first chance to consume Back, for example to step back
             // inside itself, before history is popped.
-            if (currentControl != null && ((ErgControlBase)(object)currentControl).HandleBack())
+            if (currentControl != null && ((ErgBaseControl)(object)currentControl).HandleBack())
             {
                 return true;
             }
@@ -296,7 +297,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
             this.currentControl.Enabled = false;
 
             //update the current control
-            currentControl = (ErgControlBase)lastKnownView;
+            currentControl = (ErgBaseControl)lastKnownView;
 
             // Returning to the home view also clears history, the same as picking Home from the
             // menu.
@@ -315,9 +316,9 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         {
             // Clears the old left menu's items before swapping in the new view's LeftMenu.
             softKeyMenus[0].MenuItems.Clear();
-            softKeyMenus[0] = ((ErgControlBase)(object)currentControl).LeftMenu;
+            softKeyMenus[0] = ((ErgBaseControl)(object)currentControl).LeftMenu;
             miRightMenu.MenuItems.Clear();
-            MenuItem[] rightMenus = ((ErgControlBase)(object)currentControl).RightMenuItems;
+            MenuItem[] rightMenus = ((ErgBaseControl)(object)currentControl).RightMenuItems;
 
             if (rightMenus != null)
             {
@@ -396,7 +397,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
             // itself.
             currentControl.Enabled = true;
 
-            ((ErgControlBase)(object)currentControl).ControlLoaded();
+            ((ErgBaseControl)(object)currentControl).ControlLoaded();
             // All views share one bounds, so the z-order decides which one is visible.
             currentControl.BringToFront();
         }
@@ -417,7 +418,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         {
             // Opens the reference topic tied to the current view; a null value falls back to the
             // first topic.
-            OpenReferenceDialog(((ErgControlBase)(object)currentControl).ViewReferenceDocument);
+            OpenReferenceDialog(((ErgBaseControl)(object)currentControl).ViewReferenceDocument);
         }
 
         void miExit_Click(object sender, EventArgs e)
@@ -486,7 +487,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         /// </summary>
         private void HomeView_NavigationEvent(object sender, EventArgs e)
         {
-            NavigationViewEnums navType = ((NavigationEventArgs)e).Navigation;
+            NavigationViewEnums navType = ((NavigationEventArgs)e).Link;
             if (navType.Equals(NavigationViewEnums.TOOLBAR_BACK_BUTTON))
             {
                 this.HandlePreviousView();

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using LORVIRA.Wiser.DataAccess.Data;
+using MenuItem = System.Windows.Forms.MenuItem;
 
 using OpenNETCF.Drawing;
 using OpenNETCF.Windows.Forms;

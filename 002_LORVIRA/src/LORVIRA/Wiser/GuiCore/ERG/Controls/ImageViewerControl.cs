@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using LORVIRA.Wiser.DataAccess.Data;
+using MenuItem = System.Windows.Forms.MenuItem;
 using LORVIRA.Wiser.Logic;
 
 namespace LORVIRA.Wiser.GuiCore.ERG.Controls
@@ -11,7 +12,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 	/// <summary>
 	/// Summary description for ImageViewerControl.
 	/// </summary>
-	public class ImageViewerControl : ErgControlBase
+	public class ImageViewerControl : ErgBaseControl
 	{
 		private System.Windows.Forms.Label lblTitle;
 		private System.Windows.Forms.ComboBox cmbImages;
@@ -111,7 +112,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 
 			currentDisplayType = displayType;
 
-			ergImageList.SetListType(displayType);
+			ergImageList.ErgImageTypeValue = displayType;
 			FillCombo();
 			Cursor.Current = Cursors.Default;
 		}
@@ -123,7 +124,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 			ErgImage[] images;
 
 
-			images = ergImageList.GetErgImageList();
+			images = ergImageList.ErgImages.ToArray();
 
 			foreach (ErgImage eimg in images)
 			{
@@ -137,7 +138,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 
 		private void viewGuide()
 		{
-			ErgGuidePage page = ergImageList.GetErgImageList()[cmbImages.SelectedIndex].GuidePage;
+			ErgGuidePage page = ergImageList.ErgImages[cmbImages.SelectedIndex].GuidePage;
 			// A guide page number of 0 or less means the image has no guide, so no navigation
 			// happens.
 			if (page.GuidePageNumber > 0)
@@ -153,7 +154,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 		{
 	
 
-			ErgImage eImage = ergImageList.GetErgImageList()[cmbImages.SelectedIndex];
+			ErgImage eImage = ergImageList.ErgImages[cmbImages.SelectedIndex];
 			
 
 			//check the guide page
@@ -192,7 +193,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 			base.ControlLoaded ();
 			SetImageBestFit();
 
-			lblTitle.Text = ergImageList.GetTitle();
+			lblTitle.Text = ergImageList.DescriptiveText;
 			cmbImages.Focus();
 		}
 

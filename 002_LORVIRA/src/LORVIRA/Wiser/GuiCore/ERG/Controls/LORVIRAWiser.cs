@@ -185,7 +185,7 @@ public class SubstanceDetailsLoader {
 * @brief	Display the guide page listing.
 **/
 namespace LORVIRA.Wiser.GuiCore.ERG.Controls {
-    public class GuidePageSelectionControl : ErgControlBase{
+    public class GuidePageSelectionControl : ErgBaseControl{
         /// <summary>
         /// A value of -1 means the page size is unknown until the first paint measures the list.
         /// </summary>
@@ -221,7 +221,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls {
 
             // The page never shows more than listSize rows and stops before the guide list runs
             // out.
-            for (int i = 0; (i < listSize) && (currentIndex + i < ErgControlBase.GuideList.Count - 1); i++) {
+            for (int i = 0; (i < listSize) && (currentIndex + i < ErgBaseControl.GuideList.Count - 1); i++) {
                 ListViewItem lvi1;
 
                 // The first nine rows get the digit keys 1 to 9, and the last row gets 0. With
@@ -236,15 +236,15 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls {
 
                 //if we have something to put in the last entry then put it there save the slot for more
                 if (i == listSize - 1) {
-                    if (currentIndex + i == ErgControlBase.GuideList.Count - 1) {
-                        lvi1 = new ListViewItem( new [] {numbers, ErgControlBase.GuideList[currentIndex + i].ToString()});
-                        lvi1.Tag = ErgControlBase.GuideList[currentIndex + i];
+                    if (currentIndex + i == ErgBaseControl.GuideList.Count - 1) {
+                        lvi1 = new ListViewItem( new [] {numbers, ErgBaseControl.GuideList[currentIndex + i].ToString()});
+                        lvi1.Tag = ErgBaseControl.GuideList[currentIndex + i];
                     } else {
                         lvi1 = new ListViewItem( new [] {numbers, "More"});
                     }
                 } else {
-                    lvi1 = new ListViewItem( new [] {numbers, ErgControlBase.GuideList[currentIndex + i].ToString()});
-                    lvi1.Tag = ErgControlBase.GuideList[currentIndex + i];
+                    lvi1 = new ListViewItem( new [] {numbers, ErgBaseControl.GuideList[currentIndex + i].ToString()});
+                    lvi1.Tag = ErgBaseControl.GuideList[currentIndex + i];
                 }
                 this.lvGuidePages.Items.Add(lvi1);
             }
@@ -456,7 +456,7 @@ public class SubstanceList{
             SubstanceRepository substanceDAO = new SubstanceRepository();
             return substanceDAO.GetSearchResultByDisplayId( sortOrder, displayID );
         } catch( ChartException ex ) {
-            throw new BusinessException( "Substance for display ID " + displayID + " not found", ex );
+            throw new WiserException( "Substance for display ID " + displayID + " not found", ex );
         }
     }
     public static SubstancePair GetByIdentifier( SubstanceSortOrder sortOrder, string identifier ) {
@@ -464,7 +464,7 @@ public class SubstanceList{
             SubstanceRepository substanceDAO = new SubstanceRepository();
             return substanceDAO.GetFirstSearchResult( sortOrder, identifier );
         } catch( ChartException ex ) {
-            throw new BusinessException( "Substance for identifier=" + identifier + " not found", ex );
+            throw new WiserException( "Substance for identifier=" + identifier + " not found", ex );
         }
     }
 
@@ -535,7 +535,7 @@ public class SubstanceList{
         try {
             substance = substanceDAO.GetSubstanceById( displaySubstance.SubstanceID );
         } catch( ChartException sde ) {
-            throw new BusinessException( "Substance for DisplaySubstance " + displaySubstance.Identifier + displaySubstance.Name + " not found", sde );
+            throw new WiserException( "Substance for DisplaySubstance " + displaySubstance.Identifier + displaySubstance.Name + " not found", sde );
         }
         return substance;
     }

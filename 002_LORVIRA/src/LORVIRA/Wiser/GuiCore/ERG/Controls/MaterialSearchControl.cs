@@ -245,11 +245,11 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 				int rowNumber = 1;
 				foreach (HazardMaterial loMat in materialListErgMaterials)
 				{
-                    string id = loMat.UnNumber.ToString();
-                    string guide = loMat.GuidePage.GuidePageNumber.ToString() + (loMat.GuidePage.MayPolymerize ? "P" : "");
+                    string id = loMat.GetUnNumber().ToString();
+                    string guide = loMat.GetGuidePage().GuidePageNumber.ToString() + (loMat.GetGuidePage().MayPolymerize ? "P" : "");
 					// A UN number of -1 means the material has no ID, and a dash placeholder is
 					// shown in its place.
-					if (loMat.UnNumber == -1)
+					if (loMat.GetUnNumber() == -1)
 					{
 						id = NO_UN_NUMBER_TEXT;
 					}
@@ -261,20 +261,20 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 					// row number, to match UpdateColumns.
 					if (searchType.Equals(MaterialSortOrder.NAME))
 					{
-						itemText = new string[]{rowNumber.ToString(), loMat.Name, guide, id};
+						itemText = new string[]{rowNumber.ToString(), loMat.GetName(), guide, id};
 					}
 					else if (searchType.Equals(MaterialSortOrder.UN_NUMBER))
 					{
-						itemText = new string[]{rowNumber.ToString(), id, guide, loMat.Name};
+						itemText = new string[]{rowNumber.ToString(), id, guide, loMat.GetName()};
 					}
 					else
 					{
-						itemText = new string[]{rowNumber.ToString(), guide, id, loMat.Name};
+						itemText = new string[]{rowNumber.ToString(), guide, id, loMat.GetName()};
 					}
 
 					// Rows for chemical weapons, toxic inhalation hazards or water-reactive
 					// materials are highlighted in green.
-					if (loMat.IsChemWeapon || loMat.IsTih || loMat.IsWaterReactive)
+					if (loMat.IsChemWeapon() || loMat.IsTih() || loMat.IsWaterReactive())
 					{
 						itemBackColor = ColorPalette.GREEN;
 					}
