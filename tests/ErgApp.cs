@@ -12,6 +12,19 @@ public static class ErgApp
 	public static void Run(Action<MainForm, ErgControl> steps)
 	{
 		Exception failure = null;
+		System.Threading.Thread ui = new System.Threading.Thread(delegate() { failure = RunOnThisThread(steps); });
+		ui.SetApartmentState(System.Threading.ApartmentState.STA);
+		ui.Start();
+		ui.Join();
+		if (failure != null)
+		{
+			throw new Exception("Failed inside the program", failure);
+		}
+	}
+
+	private static Exception RunOnThisThread(Action<MainForm, ErgControl> steps)
+	{
+		Exception failure = null;
 		bool ran = false;
 		Timer poll = new Timer();
 		poll.Interval = 100;
@@ -52,14 +65,11 @@ public static class ErgApp
 		poll.Start();
 		Application2.Run(new SplashForm());
 		poll.Stop();
-		if (failure != null)
+		if (failure == null && !ran)
 		{
-			throw new Exception("Failed inside the program", failure);
+			failure = new Exception("The main form never showed");
 		}
-		if (!ran)
-		{
-			throw new Exception("The main form never showed");
-		}
+		return failure;
 	}
 
 	/// <summary>Lets the program handle what a step caused.</summary>

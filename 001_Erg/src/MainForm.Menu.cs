@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 /// <summary>
-/// The soft-key menus of the ERG control in the form's menu bar.
+/// The soft-key menus of the ERG control in the form's menu bar, and its Back key.
 /// </summary>
 public partial class MainForm
 {
@@ -16,6 +16,19 @@ public partial class MainForm
 		{
 			mainMenu1.MenuItems.Add(mi);
 		}
+	}
+
+	/// <summary>
+	/// Back (the Escape key) goes to the control first: a view steps back inside itself or the
+	/// control returns to the previous view.
+	/// </summary>
+	protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+	{
+		if (keyData == Keys.Escape && ergControl1.HandleBack())
+		{
+			return true;
+		}
+		return base.ProcessCmdKey(ref msg, keyData);
 	}
 
 	/// <summary>

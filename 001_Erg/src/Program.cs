@@ -9,7 +9,7 @@ static class Program
 	[MTAThread]
 	static void Main()
 	{
-		// Runs until the splash form closes, which MainForm_Closed triggers.
+		// Runs until the splash form closes, which follows the main form closing.
 		Application2.Run(new SplashForm());
 	}
 }

@@ -145,6 +145,8 @@ public class SplashForm : Form
 		app.SetSplashForm(this);
 		app.ShowDialog();
 
-		this.Hide();
+		// Closing ends the loop started in Program. MainForm_Closed closes this form too, but
+		// while the main form is still modal that close may not be taken.
+		this.Close();
 	}
 }

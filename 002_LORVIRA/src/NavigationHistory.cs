@@ -72,9 +72,8 @@ public class NavigationHistory
             int indexToRemove = mHistoryList.Count - 1;
             retVal = mHistoryList[indexToRemove].Traveler;
             mHistoryList.RemoveAt(indexToRemove);
-            // Set to the removed index, one past the new end, so the cursor no longer points at a
-            // stored entry until the next Add.
-            mHistoryPos = indexToRemove;
+            // The cursor moves to the new last entry, so the next Pop restores that entry's state.
+            mHistoryPos = mHistoryList.Count - 1;
 
         }
         return retVal;
@@ -157,8 +156,7 @@ public class NavigationHistory
     }
 
     /// <summary>
-    /// Pushes the stored state back into its owner; out-of-range cursors, such as -1 or after Pop,
-    /// are ignored.
+    /// Pushes the stored state back into its owner; an out-of-range cursor, such as -1, is ignored.
     /// </summary>
     protected void ApplyState()
     {

@@ -219,9 +219,8 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls {
             string numbers = "";
             this.lvGuidePages.Items.Clear();
 
-            // The page never shows more than listSize rows and stops before the guide list runs
-            // out.
-            for (int i = 0; (i < listSize) && (currentIndex + i < ErgBaseControl.GuideList.Count - 1); i++) {
+            // The page never shows more than listSize rows and stops when the guide list runs out.
+            for (int i = 0; (i < listSize) && (currentIndex + i < ErgBaseControl.GuideList.Count); i++) {
                 ListViewItem lvi1;
 
                 // The first nine rows get the digit keys 1 to 9, and the last row gets 0. With

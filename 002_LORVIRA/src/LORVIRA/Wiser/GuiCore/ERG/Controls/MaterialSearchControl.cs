@@ -301,6 +301,8 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 				// hold it.
 				lstViewGuidelines.Columns[0].Width = NO_SUBSTANCES_ITEM_COLUMN_WIDTH;
 				lstViewGuidelines.Items.Add(new ListViewItem(NO_SUBSTANCES_ITEM));
+				// No materials are listed, so selecting the message row opens nothing.
+				materialListErgMaterials = null;
 				lstViewGuidelines.TabStop = false;
 			}
 
@@ -380,7 +382,7 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 		private void ItemSelected()
 		{
 			// Get selected index
-			if (lstViewGuidelines.SelectedIndices.Count > 0)
+			if (lstViewGuidelines.SelectedIndices.Count > 0 && materialListErgMaterials != null)
 			{
 				int loGuideIdx = lstViewGuidelines.SelectedIndices[0];
 				
