@@ -26,7 +26,7 @@ namespace LORVIRA.Wiser.GUI.Util
 		{
 			// On VGA every position is doubled: text at (10,10) and the rule at y=50 instead of
 			// (5,5) and y=25.
-			if(DeviceInfo.IsVga())
+			if(AppState.IsVga())
 				Draw(text, f, g, 10, 10, 50, width, style);
 			
 			else
