@@ -141,14 +141,14 @@ public class ContentFormatter
     }
 
     // Format the image into an inline image.
-    string html_image = LinkBuilder.BuildLinkWithDimensions( image.GetImageThumbFileName(), null, image.GetBibliography(), width, height );
+    string html_image = LinkBuilder.BuildLinkWithDimensions( image.GetImagePath(), null, image.GetTitle(), width, height );
 
     // Add the image, caption, and callback link.
     LinkBuilder.AppendWrappedContent( html, html_image, CSS_THUMB_IMG );
-    LinkBuilder.AppendWrappedContent( html, image.GetBibliography(), CSS_THUMB_TITLE );
+    LinkBuilder.AppendWrappedContent( html, image.GetTitle(), CSS_THUMB_TITLE );
 
     return LinkBuilder.BuildUrlWithParam( VIEW_THUMB_EVT, 
-                                          VIEW_THUMB_IMG_ARG, image.GetBibliography().ToString(),
+                                          VIEW_THUMB_IMG_ARG, image.GetId().ToString(),
                                           null, html.ToString() );
   }
 
@@ -164,14 +164,14 @@ public class ContentFormatter
   public static StringBuilder BuildFullImageHtml( SubstanceDetail image )
   {
     StringBuilder result     = new StringBuilder();
-    string        resource   = LinkBuilder.BuildLink( image.ImageFileName, null, image.GetBibliography() );
+    string        resource   = LinkBuilder.BuildLink( image.ImageFileName, null, image.GetTitle() );
     string        backlink   = LinkBuilder.BuildWiserUrl( VIEW_BROWSER_EVT, null, RETURN_TO_BROWSER_TEXT );
 
     // Add the back link to the parent view.
     LinkBuilder.AppendWrappedContent( result, backlink,       CSS_FULL_BACKLINK );
 
     // Add the image, description and overlay.
-    LinkBuilder.AppendWrappedContent( result, image.GetBibliography(), CSS_FULL_TITLE );
+    LinkBuilder.AppendWrappedContent( result, image.GetTitle(), CSS_FULL_TITLE );
     LinkBuilder.AppendWrappedContent( result, resource,       CSS_FULL_IMG );
     LinkBuilder.AppendWrappedContent( result, image.GetDescription(), CSS_FULL_DESC );
     LinkBuilder.AppendWrappedContent( result, backlink,       CSS_FULL_BACKLINK );

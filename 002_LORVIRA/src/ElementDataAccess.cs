@@ -100,11 +100,11 @@ public class ElementDataAccess
 				rows.GetBytes(1, 0L, data, 0, data.Length);
 				if (rows.IsDBNull(2))
 				{
-					entries.Add(new CategoryEntry(rows.GetInt32(0), BinaryDataConverter.Convert(data)));
+					entries.Add(new CategoryEntry(rows.GetInt32(0), BinaryDataConverter.Decompress(data)));
 				}
 				else
 				{
-					entries.Add(new CategoryEntry(rows.GetInt32(0), BinaryDataConverter.Convert(data), biblioLoader.LoadBiblio(rows.GetInt32(2))));
+					entries.Add(new CategoryEntry(rows.GetInt32(0), BinaryDataConverter.Decompress(data), biblioLoader.LoadBiblio(rows.GetInt32(2))));
 				}
 			}
 		}

@@ -103,19 +103,19 @@ public class ElementProviderFactory
       {
         // Only these four exception types become a null result; any other, including one from a
         // null category, propagates to the caller.
-        LOG.Error(PROVIDER_CREATE_ERR + ec.ElementCategoryID, ce);
+        LOG.Error(PROVIDER_CREATE_ERR + ec.Id, ce);
       }
       catch (System.MethodAccessException mae)
       {
-        LOG.Error(PROVIDER_CREATE_ERR + ec.ElementCategoryID, mae);
+        LOG.Error(PROVIDER_CREATE_ERR + ec.Id, mae);
       }
       catch (System.Reflection.TargetInvocationException te)
       {
-        LOG.Error(PROVIDER_CREATE_ERR + ec.ElementCategoryID, te);
+        LOG.Error(PROVIDER_CREATE_ERR + ec.Id, te);
       }
       catch (TypeLoadException tle)
       {
-        LOG.Error(PROVIDER_CREATE_ERR + ec.ElementCategoryID, tle);
+        LOG.Error(PROVIDER_CREATE_ERR + ec.Id, tle);
       }
       return provider;
     }

@@ -28,6 +28,6 @@ public static class SubstanceDisplayHelper
 		{
 			return SpillTableHtml.BuildSpillTablesWithRowspan(distances, targetCF);
 		}
-		return ErgGuidePageFormatter.FormatGuidePages(new ErgGuideDataAccess().GetSubstanceGuidePages(substance), targetCF);
+		return LORVIRA.Wiser.Logic.Util.GuidePageDataFormatter.FormatAllGuidePageInBrowser(new System.Collections.ArrayList(new ErgGuideDataAccess().GetSubstanceGuidePages(substance)), false, null);
 	}
 }

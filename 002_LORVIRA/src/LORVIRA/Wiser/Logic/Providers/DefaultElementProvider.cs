@@ -37,12 +37,12 @@ namespace LORVIRA.Wiser.Logic.Providers
                     LinkBuilder.AppendWrappedContent(sb, string.Empty, ELEMENT_SEP_CLASS);
                 }
 
-                LinkBuilder.AppendWrappedContent(sb, element.Value, ELEMENT_CONTENT_CLASS);
+                LinkBuilder.AppendWrappedContent(sb, element.WiserData, ELEMENT_CONTENT_CLASS);
 
-                if (element.Biblio != null)
+                if (element.Bibliography != null)
                 {
                     LinkBuilder.AppendWrappedContent(sb,
-                        FormatBiblio(element.Biblio),
+                        FormatBiblio(element.Bibliography),
                         ELEMENT_BIBLIO_CLASS);
                 }
             }
@@ -64,25 +64,25 @@ namespace LORVIRA.Wiser.Logic.Providers
             if (bibliography.GetDisclaimer() != null)
             {
                 sb.Append(bibliography.GetDisclaimer());
-                if (bibliography.Type != Citation.BiblioType.DisclaimerOnly)
+                if (bibliography.GetResourceType() != Citation.BiblioType.DisclaimerOnly)
                 {
                     LinkBuilder.AppendWrappedContent(sb, string.Empty, ELEMENT_BIBLIO_SEP_CLASS);
                 }
             }
 
-            switch (bibliography.Type)
+            switch (bibliography.GetResourceType())
             {
                 case Citation.BiblioType.Misc:
                     {
-                        if(bibliography.Authors != null && bibliography.Authors.Count > 0)
+                        if(bibliography.GetAuthors() != null && bibliography.GetAuthors().Count > 0)
                         {
-                            sb.Append(GetAuthors(bibliography.Authors));
+                            sb.Append(GetAuthors(bibliography.GetAuthors()));
                             sb.Append(". ");
                         }
-                        if (bibliography.Title != null)
+                        if (bibliography.GetTitle() != null)
                         {
                             sb.Append("<span class=\"biblioTitle\">");
-                            sb.Append(bibliography.Title);
+                            sb.Append(bibliography.GetTitle());
                             sb.Append("</span>. ");
                         }
 
@@ -135,15 +135,15 @@ namespace LORVIRA.Wiser.Logic.Providers
                     break;
                 case Citation.BiblioType.Html:
                     {
-                        if(bibliography.Authors != null && bibliography.Authors.Count > 0)
+                        if(bibliography.GetAuthors() != null && bibliography.GetAuthors().Count > 0)
                         {
-                            sb.Append(GetAuthors(bibliography.Authors));
+                            sb.Append(GetAuthors(bibliography.GetAuthors()));
                             sb.Append(". ");
                         }
-                        if (bibliography.Title != null)
+                        if (bibliography.GetTitle() != null)
                         {
                             sb.Append("<span class=\"biblioTitle\">");
-                            sb.Append(bibliography.Title);
+                            sb.Append(bibliography.GetTitle());
                             sb.Append("</span>. ");
                         }
                         if (bibliography.GetPublishYear() != null)
@@ -160,7 +160,7 @@ namespace LORVIRA.Wiser.Logic.Providers
 
                         // Html citations always print the retrieved date and the URL, whether or
                         // not the other fields are present.
-                        sb.Append(bibliography.Retrieved.ToString("dd MMM. yyyy"));
+                        sb.Append(bibliography.GetDateLastAccessed().ToString("dd MMM. yyyy"));
                         sb.Append(" ");
 
                         // The angle brackets are escaped so the link shows inside literal

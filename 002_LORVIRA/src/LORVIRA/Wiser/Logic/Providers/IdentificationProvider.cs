@@ -31,14 +31,14 @@ namespace LORVIRA.Wiser.Logic.Providers
 			if (substance.CASNumber != null && !substance.CASNumber.StartsWith("NO CAS"))
 				sb.Append(BREAK).Append("CAS RN: ").Append(substance.CASNumber);
 
-			List<CategoryEntry> list = elementRetriever.GetElementData(substance,shpnCat.ElementCategoryId);
+			List<CategoryEntry> list = elementRetriever.GetElementData(substance,shpnCat.Id);
 			if (list.Count > 0)
 			{
-				sb.Append(BREAK).Append(BREAK).Append(shpnCat.Title).Append(":");
+				sb.Append(BREAK).Append(BREAK).Append(shpnCat.Name).Append(":");
 				foreach (CategoryEntry air in list)
 				{
 					ArrayList stuff = new ArrayList();
-					string tmp = air.Content;
+					string tmp = air.WiserData;
 					int ind;
 					// Uses > 0 rather than >= 0, so a delimiter at position 0 ends the split and
 					// the remainder is kept as one piece; for "a<p>b" the pieces are "a" and "b".
@@ -58,7 +58,7 @@ namespace LORVIRA.Wiser.Logic.Providers
 				}
 			}
 
-			list = elementRetriever.GetElementData(substance,stccCat.ElementCategoryId);
+			list = elementRetriever.GetElementData(substance,stccCat.Id);
 			if (list.Count > 0)
 			{
 				sb.Append(BREAK).Append(BREAK).Append("STCC").Append(":");
@@ -66,7 +66,7 @@ namespace LORVIRA.Wiser.Logic.Providers
 				{
 					// For STCC, each embedded paragraph tag becomes a new indented line rather
 					// than a separate entry.
-					sb.Append(BREAK_AND_INDENT).Append(air.Content.Replace(P_TAG,BREAK_AND_INDENT));
+					sb.Append(BREAK_AND_INDENT).Append(air.WiserData.Replace(P_TAG,BREAK_AND_INDENT));
 				}
 			}
 
@@ -78,21 +78,19 @@ namespace LORVIRA.Wiser.Logic.Providers
 			string searchSubjProp = null;
 			foreach (SubstanceSearchLink rt in pidList)
 			{
-				if (rt.SearchValue.Type != refType)
+				if (rt.SearchSubject.Type != refType)
 				{
-					refType = rt.SearchValue.Type;
+					refType = rt.SearchSubject.Type;
 					sb.Append(BREAK);
 				}
 				// A heading is written only when the subject changes, so the links must come
 				// sorted by subject for each to show once.
-				if (!rt.SearchValue.SearchSubjectValue.Equals(searchSubjProp))
+				if (!rt.SearchSubject.SearchSubjectValue.Equals(searchSubjProp))
 				{
-					searchSubjProp = rt.SearchValue.SearchSubjectValue;
-					sb.Append(BREAK).Append(rt.SearchValue.SearchSubjectValue).Append(":");
+					searchSubjProp = rt.SearchSubject.SearchSubjectValue;
+					sb.Append(BREAK).Append(rt.SearchSubject.SearchSubjectValue).Append(":");
 				}
 				sb.Append(BREAK_AND_INDENT);
-				// This check is too late for a null SearchValue, because SearchValue.Type has
-				// already been read above.
 				if (rt.SearchValue != null)
 				{
 					sb.Append(rt.SearchValue.SearchValueName);

@@ -12,7 +12,7 @@ namespace LORVIRA.Wiser.Logic.Providers
       // The distance check is passed to the formatter as allowEmpty along with the guide pages.
       bool allowEmpty = ErgMaterialDao.HasDistanceForSubstance(substance);
       List<ErgGuidePage> erglist = new ErgGuideDataAccess().GetSubstanceGuidePages(substance);
-      return new HtmlImageContent(ErgGuidePageFormatter.Format(erglist, allowEmpty));
+      return new HtmlImageContent(LORVIRA.Wiser.Logic.Util.GuidePageDataFormatter.FormatAllGuidePageInBrowser(new System.Collections.ArrayList(erglist), allowEmpty, ElementCategoryRepository.ABBREV_PROTD));
     }
   }
 }

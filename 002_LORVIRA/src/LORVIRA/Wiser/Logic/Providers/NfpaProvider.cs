@@ -10,7 +10,7 @@ namespace LORVIRA.Wiser.Logic.Providers {
         public override IHtmlContent GetContent(Substance substance, int elementCatId, bool forcePda) {
             NfpaDao dao = new NfpaDao();
             ArrayList FireNumbers = dao.GetNfpaInfo(substance);
-            return new HtmlImageContent(NfpaFormatter.Format(FireNumbers));
+            return new HtmlImageContent(NfpaFormatter.BuildHazardHtml(FireNumbers));
         }
     }
 }

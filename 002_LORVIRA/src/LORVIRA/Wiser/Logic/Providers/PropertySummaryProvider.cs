@@ -41,7 +41,7 @@ namespace LORVIRA.Wiser.Logic.Providers {
 				if (thePropertyMeasurementList.Count > 0) {
 					buffer.Append(cat.Name).Append(":");
 					foreach (CategoryEntry thePropertyMeasurement in thePropertyMeasurementList) {
-						buffer.Append(BREAK_AND_INDENT).Append(thePropertyMeasurement.Value.Replace("<p>", BREAK_AND_INDENT));
+						buffer.Append(BREAK_AND_INDENT).Append(thePropertyMeasurement.WiserData.Replace("<p>", BREAK_AND_INDENT));
 					}
 					buffer.Append(DOUBLE_SPACE);
 				}

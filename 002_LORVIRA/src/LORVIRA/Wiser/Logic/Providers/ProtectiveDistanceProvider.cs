@@ -10,7 +10,7 @@ namespace  LORVIRA.Wiser.Logic.Providers
 		/// </summary>
 		public override IHtmlContent GetContent(Substance substance, int elementCatId, bool forcePda)
 		{
-			return new HtmlImageContent(SubstanceDisplayHelper.GetProtectiveDistanceHtml(substance, forcePda));
+			return new HtmlImageContent(SubstanceDisplayHelper.GetErgRecommendation(substance, forcePda));
 		}
 	}
 }

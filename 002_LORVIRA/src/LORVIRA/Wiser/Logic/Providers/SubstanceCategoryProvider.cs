@@ -5,6 +5,8 @@ using LORVIRA.Wiser.DataAccess.Data;
 
 namespace  LORVIRA.Wiser.Logic.Providers
 {
+	using SubstanceCategory = LORVIRA.Wiser.DataAccess.Data.SubstanceCategory;
+
 	public class  SubstanceCategoryProvider : ContentProvider
 	{
 		/// <summary>

@@ -24,7 +24,7 @@ namespace LORVIRA.Wiser.Logic.Providers
             {
                 listElements.Add(new ImageResource(image));
             }
-            return new HtmlImageContent(ContentFormatter.getSubImageShowAllContent(listImages), listElements);
+            return new HtmlImageContent(ContentFormatter.BuildBrowserHtml(listImages), listElements);
         }
 
         public IHtmlContent handleContentEvent(Substance substance, int elementCatId, bool forcePda, String evtName, IDictionary<String, String> evtArgs)
@@ -37,7 +37,7 @@ namespace LORVIRA.Wiser.Logic.Providers
                 SubstanceDetail si = new SubstanceDetail(int.Parse(evtArgs["image"]));
                 List<IImageSource> mElementList = new List<IImageSource>();
                 mElementList.Add((IImageSource)si);
-                StringBuilder sb = ContentFormatter.getSubImageShowSingleContent(si);
+                StringBuilder sb = ContentFormatter.BuildFullImageHtml(si);
                 if (si.GetBibliography() != null)
                 {
                     LinkBuilder.AppendWrappedContent(sb, DefaultElementProvider.FormatBiblio(si.GetBibliography()), "elementBiblio");

@@ -16,10 +16,10 @@ namespace LORVIRA.Wiser.Logic.Providers
 
             // The bodies of all marine guide entries are joined without any separator and then
             // wrapped into a single page.
-            List<GuidePageEntry> marineGuidesList = new WmdQuery().GetMarineGuide(substance);            
+            List<GuidePageEntry> marineGuidesList = new WmdQuery().GetGuidePagesBySubstance(substance);            
             foreach (GuidePageEntry marineGuide in marineGuidesList)
             {
-                sb.Append(marineGuide.GetBody());
+                sb.Append(marineGuide.Content);
             }
 
             return new HtmlImageContent(LinkBuilder.BuildPage(sb.ToString()));
