@@ -142,7 +142,7 @@ public class ErgImageControl : LocalizedUserControl
     /// <returns>Current Erg Image type.</returns>
     public ErgImageEnums GetImageListType()
     {
-        return mErgImageList.GetImageType();
+        return mErgImageList.ErgImageTypeValue;
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ public class ErgImageControl : LocalizedUserControl
         }
         else
         {
-            image = mErgImageList.GetErgImageList()[
+            image = mErgImageList.ErgImages[
                 (mIncludeNoSelection ? (cmbImages.SelectedIndex - 1) : cmbImages.SelectedIndex)];
         }
 
@@ -184,7 +184,7 @@ public class ErgImageControl : LocalizedUserControl
         if (img != null)
         {
             int i = 0;
-            foreach (ErgImage currImg in mErgImageList.GetErgImageList())
+            foreach (ErgImage currImg in mErgImageList.ErgImages)
             {
                 // The loop keeps going after a match, so if several images are equal the last one
                 // wins; no match leaves the selection as it was.
@@ -224,13 +224,13 @@ public class ErgImageControl : LocalizedUserControl
     {
         // Asking again for the type already listed does nothing, so the force update flag is
         // ignored in that case.
-        if (mErgImageList.GetImageType().Equals(imgCat))
+        if (mErgImageList.ErgImageTypeValue.Equals(imgCat))
         {
             return;
         }
 
-        mErgImageList.SetImageType(imgCat);
-        mErgImageList.SetForceUpdate(forceUpdate);
+        mErgImageList.ErgImageTypeValue = imgCat;
+        mErgImageList.ForceUpdate = forceUpdate;
         this.PopulateErgImageComboBox();
         this.FitImageToViewer();
     }
@@ -327,7 +327,7 @@ public class ErgImageControl : LocalizedUserControl
         {
             cmbImages.Items.Add(NO_SEL_ITEM);
         }
-        foreach (ErgImage img in mErgImageList.GetErgImageList())
+        foreach (ErgImage img in mErgImageList.ErgImages)
         {
             cmbImages.Items.Add(img.ShortTitle);
         }
@@ -342,7 +342,7 @@ public class ErgImageControl : LocalizedUserControl
 
         if (image == null)
         {
-            currImg = Resources.NoImagePlaceHolder;
+            currImg = Resources.GetNoImageSelected();
         }
         else
         {

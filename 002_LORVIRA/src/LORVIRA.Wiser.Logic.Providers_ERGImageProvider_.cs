@@ -64,6 +64,14 @@ public class ErgImageCollection
     }
   }
 
+  /// <summary>
+  /// Setting true makes ErgImages query the repository again on its next read.
+  /// </summary>
+  public bool ForceUpdate
+  {
+    set { if (value) mDirty = true; }
+  }
+
   public string DescriptiveText
   {
     // Doubling "&" makes Windows Forms show a literal ampersand instead of an access-key
