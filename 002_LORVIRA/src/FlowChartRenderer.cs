@@ -141,10 +141,9 @@ public class FlowChartRenderer
         System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
 
         System.Text.StringBuilder stepBuilder = new System.Text.StringBuilder();
-        IHistoricalEntry[] histEntries = steps.HistoricalSteps;
+        IHistoricalEntry[] histEntries = steps.History;
 
-        // Only the first NumSteps entries are used; the array may be longer.
-        for (int i=0; i<steps.NumSteps; ++i)
+        for (int i=0; i<steps.Count; ++i)
         {
             if (histEntries[i].HistoricalState is FlowDecision) 
             {
