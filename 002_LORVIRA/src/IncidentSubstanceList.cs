@@ -120,7 +120,7 @@ public class IncidentSubstanceList
 	public ArrayList GetSortedSubstances()
 	{
 		
-		if(currentSortBy != SubstanceSortOrder.None)
+		if(currentSortBy != SubstanceSortOrder.Name)
 		{
 			ArrayList tempSubstanceList = new ArrayList();
 			Substance tempSub = null;
@@ -197,7 +197,7 @@ public class IncidentSubstanceList
 	{	
         try
         {
-            if (currentSortBy == SubstanceSortOrder.None)
+            if (currentSortBy == SubstanceSortOrder.Name)
             {
                 foreach (Substance s in substances)
                 {

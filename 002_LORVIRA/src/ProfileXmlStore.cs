@@ -46,9 +46,9 @@ public class ProfileXmlStore : XmlStore {
     }
 
     /// <summary>
-    /// Hides the base Save; it returns the selected profile and writes nothing to disk.
+    /// Returns the selected profile.
     /// </summary>
-    public new Profile Save() {
+    public Profile GetActiveProfile() {
         return (Profile)GetValue(null);
     }
 

@@ -22,7 +22,7 @@ public class UserDataStore
   public UserDataStore()
   {  
     string oldUserDataFilePath = AppPaths.ResolveAppRelativePath( USER_DATA_FILE_OLD );
-    userDataFilePath = Path.Combine(AppPaths2.RootPath(), USER_DATA_FILE);
+    userDataFilePath = Path.Combine(AppPaths2.RootPath, USER_DATA_FILE);
     if (!File.Exists(userDataFilePath) && File.Exists(oldUserDataFilePath))
     {
       File.Move(oldUserDataFilePath, userDataFilePath);
@@ -47,7 +47,7 @@ public class UserDataStore
   public SearchResultState GetItem( string id )
   {
     SearchStore prefs = new SearchStore( userDataFilePath, ROOT_NODE );
-    return prefs.GetSearch( id );
+    return prefs.GetSearchValue( id );
   }
 
   /// <summary>
@@ -56,7 +56,7 @@ public class UserDataStore
   public System.Collections.ArrayList GetAllItems()
   {
     SearchStore prefs = new SearchStore(userDataFilePath, ROOT_NODE);
-    return prefs.GetSearches();
+    return prefs.GetSearchValues();
   }
 
   /// <summary>
@@ -311,7 +311,7 @@ public class UserDataStore
   public System.Collections.ArrayList GetEntries()
   {
     MapAddressStore prefs = new MapAddressStore( userDataFilePath, ROOT_NODE );
-    return prefs.GetAddressList();
+    return prefs.GetAllAddresses();
   }
 
   public string GetMapOverlayDisplayUnits()

@@ -151,7 +151,7 @@ public class XmlPreferences : XmlStore
     /// <summary>
     /// Returns all stored preferences.
     /// </summary>
-    public new ArrayList Save()
+    public ArrayList GetAllPreferences()
     {
         return GetValues();
     }
