@@ -156,7 +156,7 @@ public class IncidentSubstanceList
 		}
 		else
 		{
-			// SortSubstances has no case for None, so this path returns the list unchanged.
+			// In name order the list is sorted in place by name.
 			SortSubstances(substances);
 		}
 		return substances;
