@@ -120,7 +120,7 @@ public class IncidentSubstanceList
 	public ArrayList GetSortedSubstances()
 	{
 		
-		if(currentSortBy != SubstanceSortOrder.None)
+		if(currentSortBy != SubstanceSortOrder.Name)
 		{
 			ArrayList tempSubstanceList = new ArrayList();
 			Substance tempSub = null;
@@ -156,7 +156,7 @@ public class IncidentSubstanceList
 		}
 		else
 		{
-			// SortSubstances has no case for None, so this path returns the list unchanged.
+			// In name order the list is sorted in place by name.
 			SortSubstances(substances);
 		}
 		return substances;
@@ -197,7 +197,7 @@ public class IncidentSubstanceList
 	{	
         try
         {
-            if (currentSortBy == SubstanceSortOrder.None)
+            if (currentSortBy == SubstanceSortOrder.Name)
             {
                 foreach (Substance s in substances)
                 {
