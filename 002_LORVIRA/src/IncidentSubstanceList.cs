@@ -182,7 +182,7 @@ public class IncidentSubstanceList
         }
         catch (ChartException ce)
         {
-            throw new WiserException("Substance for DisplaySubstance " + result.Identifier + result.Name + " not found", ce);
+            throw new BusinessException("Substance for DisplaySubstance " + result.Identifier + result.Name + " not found", ce);
         }
 		
 		return substance;

@@ -455,7 +455,7 @@ public class SubstanceList{
             SubstanceRepository substanceDAO = new SubstanceRepository();
             return substanceDAO.GetSearchResultByDisplayId( sortOrder, displayID );
         } catch( ChartException ex ) {
-            throw new WiserException( "Substance for display ID " + displayID + " not found", ex );
+            throw new BusinessException( "Substance for display ID " + displayID + " not found", ex );
         }
     }
     public static SubstancePair GetByIdentifier( SubstanceSortOrder sortOrder, string identifier ) {
@@ -463,7 +463,7 @@ public class SubstanceList{
             SubstanceRepository substanceDAO = new SubstanceRepository();
             return substanceDAO.GetFirstSearchResult( sortOrder, identifier );
         } catch( ChartException ex ) {
-            throw new WiserException( "Substance for identifier=" + identifier + " not found", ex );
+            throw new BusinessException( "Substance for identifier=" + identifier + " not found", ex );
         }
     }
 
@@ -534,7 +534,7 @@ public class SubstanceList{
         try {
             substance = substanceDAO.GetSubstanceById( displaySubstance.SubstanceID );
         } catch( ChartException sde ) {
-            throw new WiserException( "Substance for DisplaySubstance " + displaySubstance.Identifier + displaySubstance.Name + " not found", sde );
+            throw new BusinessException( "Substance for DisplaySubstance " + displaySubstance.Identifier + displaySubstance.Name + " not found", sde );
         }
         return substance;
     }
