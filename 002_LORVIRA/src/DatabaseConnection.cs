@@ -72,9 +72,16 @@ public class  DatabaseConnection
 
 	~DatabaseConnection()
 	{
-		if (connection != null && connection.State == ConnectionState.Open)
+		try
 		{
-			connection.Close();
+			if (connection != null && connection.State == ConnectionState.Open)
+			{
+				connection.Close();
+			}
+		}
+		catch (ObjectDisposedException)
+		{
+			// At process exit the connection may have been finalized first; it is closed then.
 		}
 	}
 
