@@ -25,6 +25,15 @@ public static class ErgApp
 	private static Exception RunOnThisThread(Action<MainForm, ErgControl> steps)
 	{
 		Exception failure = null;
+		System.Threading.ThreadExceptionEventHandler thrown = delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			failure = failure ?? e.Exception;
+			foreach (Form f in Application.OpenForms)
+			{
+				f.DialogResult = DialogResult.OK;
+			}
+		};
+		Application.ThreadException += thrown;
 		bool ran = false;
 		Timer poll = new Timer();
 		poll.Interval = 100;
@@ -65,6 +74,7 @@ public static class ErgApp
 		poll.Start();
 		Application2.Run(new SplashForm());
 		poll.Stop();
+		Application.ThreadException -= thrown;
 		if (failure == null && !ran)
 		{
 			failure = new Exception("The main form never showed");
@@ -72,12 +82,69 @@ public static class ErgApp
 		return failure;
 	}
 
-	/// <summary>Lets the program handle what a step caused.</summary>
-	public static void Pump()
+	/// <summary>Lets the program handle what a step caused, its one-second timers included.</summary>
+	public static void Pump(int milliseconds)
 	{
-		for (int i = 0; i < 5; i++)
+		DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+		do
 		{
 			Application.DoEvents();
+			System.Threading.Thread.Sleep(20);
+		}
+		while (DateTime.Now < end);
+	}
+
+	public static T Find<T>(Control root, string name) where T : Control
+	{
+		return (T)root.Controls.Find(name, true)[0];
+	}
+
+	/// <summary>Calls a view's private handler, as the key or click it handles would.</summary>
+	public static void Invoke(object target, string method, params object[] args)
+	{
+		target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, args);
+	}
+
+	public static string Html(Control browser)
+	{
+		return ((WebBrowser2)browser.Controls[0]).DocumentText;
+	}
+
+	/// <summary>Does what opens a modal dialog; the dialog is inspected, then closed.</summary>
+	public static void Dialog(Action open, Action<Form> inspect)
+	{
+		Exception failure = null;
+		Timer wait = new Timer();
+		wait.Interval = 100;
+		wait.Tick += delegate
+		{
+			foreach (Form f in Application.OpenForms)
+			{
+				if (!(f is MainForm) && !(f is SplashForm) && f.Visible)
+				{
+					wait.Stop();
+					Pump(200);
+					try
+					{
+						inspect(f);
+					}
+					catch (Exception e)
+					{
+						failure = e;
+					}
+					if (f.Visible)
+					{
+						f.DialogResult = DialogResult.OK;
+					}
+					return;
+				}
+			}
+		};
+		wait.Start();
+		open();
+		if (failure != null)
+		{
+			throw new Exception("Failed inside the dialog", failure);
 		}
 	}
 

@@ -8,7 +8,7 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 log=$(mktemp)
 # The screens are laid out for the device's 131 dpi (their AutoScaleDimensions); Mono takes the
 # display's dpi from the X resource Xft.dpi.
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 640x480x24 -noreset" sh -c 'echo "Xft.dpi: 131" | xrdb -merge && mono "$0" "$1" -noshadow -parallel none' \
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 640x480x24 -noreset" sh -c 'echo "Xft.dpi: 131" | xrdb -merge && mono "$0" "$1" -noshadow -noappdomain -parallel none' \
 	"$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/Tests.dll 2>&1 | tee "$log"
 summary=$(grep -Eo 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+' "$log" | tail -1)
 total=$(echo "$summary" | sed -E 's/Total: ([0-9]+).*/\1/')

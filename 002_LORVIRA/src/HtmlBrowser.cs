@@ -66,12 +66,6 @@ public class HtmlBrowser : UserControl
 		set { browser.Url = value; }
 	}
 
-	/// <summary>The page last shown.</summary>
-	public string Html
-	{
-		get { return browser.DocumentText; }
-	}
-
 	public void RegisterScriptCallback(ActionEventHandler handler)
 	{
 		OpenLinkHandler += handler;
@@ -95,12 +89,6 @@ public class HtmlBrowser : UserControl
 	public void LoadHtml(string html, string style, string title)
 	{
 		browser.DocumentText = LinkBuilder.BuildPageWithReplacements(title, html, style);
-	}
-
-	/// <summary>Follows a link as a click on it would.</summary>
-	public void Navigate(string url)
-	{
-		browser.Navigate(url);
 	}
 
 	private void OnWebBrowserEvent(object sender, WebBrowserEventArgs e)

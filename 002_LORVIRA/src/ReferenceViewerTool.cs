@@ -269,7 +269,7 @@ public class ReferenceViewerTool : BaseToolControl, IHistoricalStateHolder {
   private void DisplayReference(ContentItem referenceDoc) {
     // Relative image paths in the content are rewritten to file URLs under the app's images folder
     // so the browser can resolve them.
-    string fullContent = referenceDoc.Content.Replace("images/", LinkBuilder.FILE_URL_PREFIX + AppPaths.ResolveAppRelativePath("images\\"));
+    string fullContent = referenceDoc.Content.Replace("images/", LinkBuilder.FILE_URL_PREFIX + AppPaths.ResolveAppRelativePath("images/"));
 
     webBrowser.LoadHtml(fullContent, null, referenceDoc.Title);
 

@@ -32,7 +32,6 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         /// </summary>
         public void DisplayHtmlPage(string fileName)
         {
-            helpBrowser.Url = fileName;
             helpBrowser.LoadHtml(File.ReadAllText(AppPaths.ResolveAppRelativePath(fileName)), null, Text);
         }
 
