@@ -94,6 +94,18 @@ public static class ErgApp
 		while (DateTime.Now < end);
 	}
 
+	/// <summary>From the home view: ID button, the number typed, its first row picked by key 1.</summary>
+	public static void OpenMaterial(ErgControl erg, string unNumber)
+	{
+		Find<Button>(erg, "mIdButton").PerformClick();
+		Pump(300);
+		Find<TextBox>(erg, "txtSearch").Text = unNumber;
+		Pump(1500);
+		Control search = Find<Control>(erg, "guidelineSearchControl1");
+		Invoke(search, "PressKeyStrokeSearchText", search, new KeyPressEventArgs('1'));
+		Pump(300);
+	}
+
 	public static T Find<T>(Control root, string name) where T : Control
 	{
 		return (T)root.Controls.Find(name, true)[0];

@@ -97,10 +97,7 @@ public class MaterialTests
 
 		ErgApp.Run((main, erg) =>
 		{
-			ErgApp.Find<Button>(erg, "mIdButton").PerformClick();
-			ErgApp.Pump(300);
-			Search(erg, "1836");
-			Pick(erg, 1);
+			ErgApp.OpenMaterial(erg, "1836");
 			shown = erg.CurrentControl;
 			guide = ErgApp.Html(ErgApp.Find<Control>(shown, "guidePageWebBrwsr"));
 			main.Menu.MenuItems[0].PerformClick();
@@ -125,10 +122,7 @@ public class MaterialTests
 
 		ErgApp.Run((main, erg) =>
 		{
-			ErgApp.Find<Button>(erg, "mIdButton").PerformClick();
-			ErgApp.Pump(300);
-			Search(erg, "1836");
-			Pick(erg, 1);
+			ErgApp.OpenMaterial(erg, "1836");
 			Control browser = ErgApp.Find<Control>(erg.CurrentControl, "webProtectiveDistance");
 			((OpenNETCF.Windows.Forms.WebBrowser2)browser.Controls[0]).Navigate("wiser://ViewMaterial?materialId=4");
 			ErgApp.Pump(300);

@@ -54,13 +54,7 @@ public class ReferenceTests
 			ErgApp.Pump(300);
 			ErgApp.Dialog(() => Menu(main, "Reference").PerformClick(), dialog => placards = Page(dialog));
 			ErgApp.Find(main.Menu.MenuItems[1], "Home").PerformClick();
-			ErgApp.Find<Button>(erg, "mIdButton").PerformClick();
-			ErgApp.Pump(300);
-			ErgApp.Find<TextBox>(erg, "txtSearch").Text = "1017";
-			ErgApp.Pump(1500);
-			Control search = ErgApp.Find<Control>(erg, "guidelineSearchControl1");
-			ErgApp.Invoke(search, "PressKeyStrokeSearchText", search, new KeyPressEventArgs('1'));
-			ErgApp.Pump(300);
+			ErgApp.OpenMaterial(erg, "1017");
 			ErgApp.Dialog(() => Menu(main, "Reference").PerformClick(), dialog => material = Page(dialog));
 			main.DialogResult = DialogResult.OK;
 		});
@@ -113,13 +107,7 @@ public class ReferenceTests
 
 		ErgApp.Run((main, erg) =>
 		{
-			ErgApp.Find<Button>(erg, "mIdButton").PerformClick();
-			ErgApp.Pump(300);
-			ErgApp.Find<TextBox>(erg, "txtSearch").Text = "1836";
-			ErgApp.Pump(1500);
-			Control search = ErgApp.Find<Control>(erg, "guidelineSearchControl1");
-			ErgApp.Invoke(search, "PressKeyStrokeSearchText", search, new KeyPressEventArgs('1'));
-			ErgApp.Pump(300);
+			ErgApp.OpenMaterial(erg, "1836");
 			Control browser = ErgApp.Find<Control>(erg.CurrentControl, "webProtectiveDistance");
 			((OpenNETCF.Windows.Forms.WebBrowser2)browser.Controls[0]).Navigate("wiser://ViewMaterial?materialId=4");
 			ErgApp.Pump(300);

@@ -284,9 +284,9 @@ SELECT v.*, blank.png FROM blank, (VALUES
  (2, 1, 'Class 3 - Flammable Liquid', 'Flammable Liq.', 2, 127, 400, 400, NULL),
  (3, 1, 'Class 8 - Corrosive', 'Corrosive', 3, 153, 400, 400, NULL),
  (4, 2, 'Pressure Tank Car', 'Pressure Tank', 1, 117, 400, 400, NULL),
- (5, 2, 'Box Car', 'Box Car', 2, NULL, 400, 400, NULL),
+ (5, 2, 'Box Car', 'Box Car', 2, 128, 400, 400, NULL),
  (6, 3, 'Corrosive Liquid Tank Trailer', 'Corrosive Tank', 1, 137, 400, 400, NULL),
- (7, 3, 'Dry Van', 'Dry Van', 2, NULL, 400, 400, NULL)) AS v;
+ (7, 3, 'Dry Van', 'Dry Van', 2, 128, 400, 400, NULL)) AS v;
 
 INSERT INTO reference_topic_type (reference_topic_type_id, name, title) VALUES
  (1, 'ERG', 'Emergency Response Guidebook');
