@@ -122,6 +122,13 @@ public static class ErgApp
 		return ((WebBrowser2)browser.Controls[0]).DocumentText;
 	}
 
+	/// <summary>Follows a link of the browser as a click on it does.</summary>
+	public static void Follow(Control browser, string url)
+	{
+		((WebBrowser2)browser.Controls[0]).Navigate(url);
+		Pump(300);
+	}
+
 	/// <summary>Does what opens a modal dialog; the dialog is inspected, then closed.</summary>
 	public static void Dialog(Action open, Action<Form> inspect)
 	{

@@ -123,9 +123,7 @@ public class MaterialTests
 		ErgApp.Run((main, erg) =>
 		{
 			ErgApp.OpenMaterial(erg, "1836");
-			Control browser = ErgApp.Find<Control>(erg.CurrentControl, "webProtectiveDistance");
-			((OpenNETCF.Windows.Forms.WebBrowser2)browser.Controls[0]).Navigate("wiser://ViewMaterial?materialId=4");
-			ErgApp.Pump(300);
+			ErgApp.Follow(ErgApp.Find<Control>(erg.CurrentControl, "webProtectiveDistance"), "wiser://ViewMaterial?materialId=4");
 			shown = ((MaterialDisplayControl)erg.CurrentControl).GetErgLogic();
 			main.DialogResult = DialogResult.OK;
 		});
