@@ -54,6 +54,7 @@ namespace OpenNETCF.Windows.Forms
 			textBox.DetectUrls = false;
 			textBox.BackColor = SystemColors.Window;
 			textBox.MouseUp += new MouseEventHandler(textBox_MouseUp);
+			textBox.VisibleChanged += delegate { MarkLinks(); };
 			linkFont = new Font(textBox.Font, FontStyle.Underline);
 			Controls.Add(textBox);
 		}
@@ -216,6 +217,15 @@ namespace OpenNETCF.Windows.Forms
 			text.Append(PlainText(html.Substring(position)));
 
 			textBox.Text = text.ToString();
+			MarkLinks();
+		}
+
+		/// <summary>
+		/// Shows each anchor's text blue and underlined. Mono's RichTextBox loses this formatting when
+		/// text set before it was shown is shown, so it is done again then; the repaint draws it.
+		/// </summary>
+		private void MarkLinks()
+		{
 			for (int i = 0; i < hrefs.Count; i++)
 			{
 				textBox.Select(linkStarts[i], linkLengths[i]);
@@ -223,6 +233,7 @@ namespace OpenNETCF.Windows.Forms
 				textBox.SelectionFont = linkFont;
 			}
 			textBox.Select(0, 0);
+			textBox.Invalidate();
 		}
 
 		private static string PlainText(string html)

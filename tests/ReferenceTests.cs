@@ -19,10 +19,16 @@ public class ReferenceTests
 		return ErgApp.Html(ErgApp.Find<Control>(dialog, "webBrowser"));
 	}
 
-	[Fact]
-	public void ReferenceButtonOpensTheTopicsAndClosingReturnsToTheView()
+	/// <summary>The href of the page's link with this text.</summary>
+	private static string Href(string page, string text)
 	{
-		string title = null, page = null;
+		return System.Text.RegularExpressions.Regex.Match(page, "href=\"([^\"]*)\"[^>]*>" + text + "</a>").Groups[1].Value;
+	}
+
+	[Fact]
+	public void ReferenceButtonOpensTheTopicsFollowsADocumentsLinkAndClosingReturnsToTheView()
+	{
+		string title = null, page = null, placards = null, back = null;
 		Control after = null;
 
 		ErgApp.Run((main, erg) =>
@@ -31,6 +37,12 @@ public class ReferenceTests
 			{
 				title = dialog.Text;
 				page = Page(dialog);
+				Control browser = ErgApp.Find<Control>(dialog, "webBrowser");
+				ErgApp.Follow(browser, Href(page, "Contents"));
+				ErgApp.Follow(browser, Href(Page(dialog), "Placards"));
+				placards = Page(dialog);
+				ErgApp.Find(dialog.Menu.MenuItems[1], "Back").PerformClick();
+				back = Page(dialog);
 				dialog.Menu.MenuItems[0].PerformClick();
 			});
 			after = erg.CurrentControl;
@@ -40,6 +52,9 @@ public class ReferenceTests
 		Assert.Equal("ERG Reference", title);
 		Assert.Contains("Table of Contents", page);
 		Assert.Contains("How to Use this Guidebook", page);
+		Assert.Contains("Database Version 2008.1)", page);
+		Assert.Contains("Use a placard only when the ID number is unknown.", placards);
+		Assert.Contains("<h3>Contents</h3>", back);
 		Assert.IsType<HomeViewControl>(after);
 	}
 

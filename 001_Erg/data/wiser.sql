@@ -141,6 +141,12 @@ CREATE TABLE reference_document_image (
     image                       BLOB NOT NULL  -- DbHelper.GetBytes :179 (PNG bytes)
 );
 
+-- ------------------------------------------------------------------ database version
+CREATE TABLE database_version (               -- DatabaseVersionProvider.cs:21, first row only
+    version       TEXT NOT NULL,              -- (string) cast :28; the page footer's Database Version
+    last_modified DATETIME NOT NULL           -- (DateTime) cast :29; DATETIME -> DateTime
+);
+
 -- ================================================================== sample data
 --  id  UN    name                          guide  flags
 --   1  1017  Chlorine                       124   TIH, 2 distance rows
@@ -308,10 +314,10 @@ INSERT INTO reference_document (reference_document_id, title, file_name, content
   X'78DA2DCC410A80201046E17DA7F80F10B5682BAE22EA18230E35948E9812DDBE82D6DFE3996DB0B35E288A7A32CA2627D62A9E9DEA6EFA571B93EC24D1BFC60854380B1D70379611B106C7199A112970FB251199C943CAFF41A2953BD327FB00AC0E245A');
 -- 3 p3-5_Contents.html:
 --   <h3>Contents</h3>
---   <p><a href="dbLookup?file=p1_HowToUse.html">How to use</a><br/><a href="dbLookup?file=p15_PlacardsIntro.html">Placards</a></p>
+--   <p><a href="wiser://dbLookup?file=p1_HowToUse.html">How to use</a><br/><a href="wiser://dbLookup?file=p15_PlacardsIntro.html">Placards</a></p>
 INSERT INTO reference_document (reference_document_id, title, file_name, content) VALUES
  (3, 'Contents', 'p3-5_Contents.html',
-  X'78DAB3C930B673CECF2B49CD2B29B6D10772B86C0AEC6C1215328A52D36C9552927CF2F3B34B0BECD33273526D0B0CE33DF2CB43F2438B53F5324A727394EC805C85927C85D2E2541BFD443B9BA4227DDC7A4DE303721293138B528A3DF34A8AF2A126C0C4C0FAF50BEC00D9093157');
+  X'78DAB3C930B673CECF2B49CD2B29B6D10772B86C0AEC6C1215328A52D36C95CA338B538BACF4F553927CF2F3B34B0BECD33273526D0B0CE33DF2CB43F2438B53F5324A727394EC805C85927C85D2E2541BFD443B9BA4227DC26698C607E424262716A5147BE69514E5434D828981CDD12FB00300161736DB');
 -- 4 p15_PlacardsIntro.html:
 --   <h3>Placards</h3>
 --   <p>Use a placard only when the ID number is unknown.</p><img src="images/placard_sample.png"/>
@@ -345,5 +351,7 @@ INSERT INTO reference_topic (reference_topic_id, reference_topic_type_id, parent
  (5, 1, 3,    5,    NULL,                       NULL, 2, 0),
  (6, 1, 3,    6,    NULL,                       NULL, 3, 0),
  (7, 1, NULL, 1, NULL, NULL, 4, 0);
+
+INSERT INTO database_version (version, last_modified) VALUES ('2008.1', '2008-06-01 00:00:00');
 
 DROP TABLE temp.blank;
