@@ -91,6 +91,7 @@ public class AeglSummary
         if (notes != null)
         {
             display.Append("<a name=\"notes\"></a>");
+            String shown = notes;
 
             // The link-target suffix is added only on Windows CE. Desktop output shows the notes
             // unchanged.
@@ -100,18 +101,22 @@ public class AeglSummary
                 int aIndex = 0, aEnd, epaIndex, epaEnd;
                 String epaUrlId;
                 // Each link's href value is put in brackets before its closing tag. For example,
-                // "<a href="x.pdf">Doc</a>" becomes "Doc (x.pdf)". The notes field itself is
-                // changed, so a second call on the device adds the text again.
-                while ((aIndex = notes.IndexOf("<a ", aIndex)) >= 0)
+                // "<a href="x.pdf">Doc</a>" becomes "Doc (x.pdf)". Only a local copy is
+                // changed, so the notes field stays as it was.
+                while ((aIndex = shown.IndexOf("<a ", aIndex)) >= 0)
                 {
-                    aEnd = notes.IndexOf("</a>", aIndex);
-                    epaIndex = notes.IndexOf(HREF_START, aIndex);
+                    aEnd = shown.IndexOf("</a>", aIndex);
+                    if (aEnd < 0)
+                    {
+                        break;
+                    }
+                    epaIndex = shown.IndexOf(HREF_START, aIndex);
                     if (epaIndex >= 0 && epaIndex < aEnd)
                     {
                         epaIndex += HREF_START.Length;
-                        epaEnd = notes.IndexOf("\"", epaIndex);
-                        epaUrlId = " (" + notes.Substring(epaIndex, epaEnd - epaIndex) + ")";
-                        notes = notes.Insert(aEnd, epaUrlId);
+                        epaEnd = shown.IndexOf("\"", epaIndex);
+                        epaUrlId = " (" + shown.Substring(epaIndex, epaEnd - epaIndex) + ")";
+                        shown = shown.Insert(aEnd, epaUrlId);
                     }
                     // The search resumes at the closing tag, past the text just inserted, so the
                     // same link is not handled twice.
@@ -119,7 +124,7 @@ public class AeglSummary
                 }
             }
 
-            display.Append(notes).Append("<br /><br />");
+            display.Append(shown).Append("<br /><br />");
         }
 
 
@@ -127,11 +132,11 @@ public class AeglSummary
     }
 
     /// <summary>
-    /// The replacements run over the whole builder each time, not just the new row. Any "*" in the
-    /// header or status, or one already wrapped, is wrapped again on each later row.
+    /// The replacements run over the new row only, so marks in earlier text are left as they are.
     /// </summary>
     private void createTableRow(StringBuilder display, AeglLevel aeglLevel)
     {
+        int rowStart = display.Length;
         //===============================================
         // Each Row
         //===============================================
@@ -143,10 +148,10 @@ public class AeglSummary
             .Append("<td> ").Append(aeglLevel.Limit8Hr).Append(" </td></tr>");
 
         // Remove 'seebelow' strings
-        display.Replace("seebelow", "");
+        display.Replace("seebelow", "", rowStart, display.Length - rowStart);
 
         // Footnote marks symbols
-        display.Replace("*", "<a href=\"#notes\">*</a>");
+        display.Replace("*", "<a href=\"#notes\">*</a>", rowStart, display.Length - rowStart);
     }
 
 
