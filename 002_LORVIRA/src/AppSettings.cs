@@ -44,11 +44,13 @@ public class AppSettings
         XmlDocument xmldoc = new XmlDocument();
         // No resolver, so loading never fetches external DTDs or entities named in the file.
         xmldoc.XmlResolver = null;
-      	FileStream fs = new FileStream(AppPaths.ResolveAppRelativePath(CONFIG_FILE), FileMode.Open, FileAccess.Read);
-        fs.Position = 0;
-        xmldoc.Load(fs);
+        using (FileStream fs = new FileStream(AppPaths.ResolveAppRelativePath(CONFIG_FILE), FileMode.Open, FileAccess.Read))
+        {
+            fs.Position = 0;
+            xmldoc.Load(fs);
                
-        fs.Close();
+            fs.Close();
+        }
         
         XmlNodeList list = xmldoc.GetElementsByTagName(SECTION_TAG);
         
