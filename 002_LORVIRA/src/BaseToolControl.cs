@@ -61,8 +61,10 @@ public class BaseToolControl : LocalizedUserControl, IMenuTool, ITool {
     foreach (Control EachControl in this.Controls) {
       if (EachControl is TextBox || EachControl is ComboBox) {
         if (!EachControl.Focused) {
-          GrayPen = new Pen(Color.LightGray);
-          EachControl.Parent.CreateGraphics().DrawRectangle(GrayPen, EachControl.Left - 1, EachControl.Top - 1, EachControl.Width + 1, EachControl.Height + 1);
+          using (GrayPen = new Pen(Color.LightGray))
+          using (Graphics ParentGraphics = EachControl.Parent.CreateGraphics()) {
+            ParentGraphics.DrawRectangle(GrayPen, EachControl.Left - 1, EachControl.Top - 1, EachControl.Width + 1, EachControl.Height + 1);
+          }
         }
         // The cache makes sure the focus handlers are attached only once per control, even though
         // Paint runs many times.
@@ -81,16 +83,18 @@ public class BaseToolControl : LocalizedUserControl, IMenuTool, ITool {
   /// </summary>
   private void GrayControl_GotFocus(object sender, EventArgs e) {
     Control EachControl = (Control)sender;
-    Pen WhitePen = new Pen(Color.White);
-
-    EachControl.Parent.CreateGraphics().DrawRectangle(WhitePen, EachControl.Left - 1, EachControl.Top - 1, EachControl.Width + 1, EachControl.Height + 1);
+    using (Pen WhitePen = new Pen(Color.White))
+    using (Graphics ParentGraphics = EachControl.Parent.CreateGraphics()) {
+      ParentGraphics.DrawRectangle(WhitePen, EachControl.Left - 1, EachControl.Top - 1, EachControl.Width + 1, EachControl.Height + 1);
+    }
   }
 
   private void GrayControl_LostFocus(object sender, EventArgs e) {
     Control EachControl = (Control)sender;
-    Pen GrayPen = new Pen(Color.LightGray);
-
-    EachControl.Parent.CreateGraphics().DrawRectangle(GrayPen, EachControl.Left - 1, EachControl.Top - 1, EachControl.Width + 1, EachControl.Height + 1);
+    using (Pen GrayPen = new Pen(Color.LightGray))
+    using (Graphics ParentGraphics = EachControl.Parent.CreateGraphics()) {
+      ParentGraphics.DrawRectangle(GrayPen, EachControl.Left - 1, EachControl.Top - 1, EachControl.Width + 1, EachControl.Height + 1);
+    }
   }
 
   protected override void Dispose(bool disposing) {
