@@ -39,6 +39,7 @@ public class BinaryDataConverter {
         StringBuilder stringBuilder = new StringBuilder();
         int length = 0;
         byte[] buffer = new Byte[4096];
+        Decoder decoder = Encoding.UTF8.GetDecoder();
 
         // This is built outside the try, so a null array surfaces as the raw exception rather than
         // ChartException.
@@ -50,7 +51,9 @@ public class BinaryDataConverter {
                 if (len <= 0)
                     break;
                 length += len;
-                stringBuilder.Append(Encoding.Default.GetString(buffer, 0, len));
+                char[] chars = new char[decoder.GetCharCount(buffer, 0, len)];
+                decoder.GetChars(buffer, 0, len, chars, 0);
+                stringBuilder.Append(chars);
             }
 
             inflater.Close();
