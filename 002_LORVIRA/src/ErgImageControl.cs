@@ -154,7 +154,7 @@ public class ErgImageControl : LocalizedUserControl
         ErgImage image = null;
         // With the "no selection" entry present, combo indexes are one higher than image list
         // indexes, so index 0 means no image.
-        if (mIncludeNoSelection && cmbImages.SelectedIndex == 0)
+        if (cmbImages.SelectedIndex < 0 || (mIncludeNoSelection && cmbImages.SelectedIndex == 0))
         {
             image = null;
         }
@@ -384,9 +384,12 @@ public class ErgImageControl : LocalizedUserControl
     private void ErgImageControl_Paint(object sender, PaintEventArgs e)
     {
         // Add a frame for the combo box so that it looks like it belongs to the image viewer.
-        Pen p = new Pen(Color.LightGray);
-        cmbImages.Parent.CreateGraphics().DrawRectangle(p, 
-            cmbImages.Left - 1, cmbImages.Top - 1, cmbImages.Width+1, cmbImages.Height+1);
+        using (Pen p = new Pen(Color.LightGray))
+        using (Graphics g = cmbImages.Parent.CreateGraphics())
+        {
+            g.DrawRectangle(p, 
+                cmbImages.Left - 1, cmbImages.Top - 1, cmbImages.Width+1, cmbImages.Height+1);
+        }
     }
 
     private void cmbImages_LostFocus(object sender, EventArgs e)
