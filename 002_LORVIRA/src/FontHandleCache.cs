@@ -26,11 +26,11 @@ public class FontHandleCache : IDisposable {
 
     public class FontSizeEntry
     {
-        private const int MaxSize = 15;
+        private const int MaxSize = 16;
         /// <summary>
         /// Indexed by the FontStyle flag value. IntPtr.Zero means no handle has been created yet.
         /// </summary>
-        internal IntPtr[] Fonts = new IntPtr[15];
+        internal IntPtr[] Fonts = new IntPtr[MaxSize];
 
         public IntPtr this[FontStyle style]
         {
@@ -95,6 +95,7 @@ public class FontHandleCache : IDisposable {
 
         // The face name is copied as chars into a fixed slot at offset 28 of the native block, so
         // it is capped at 32 characters.
+        string requestedFamily = family;
         if (family.Length > 32)
             family = family.Substring(0, 32);
 
@@ -104,7 +105,7 @@ public class FontHandleCache : IDisposable {
 
         // Only the temporary block is freed. The created handle stays cached until Dispose.
         NativeFontMethods.FreeMemory(nativeFontPtr);
-        Cache[family][size][style] = ptr1;
+        Cache[requestedFamily][size][style] = ptr1;
         return ptr1;
     }
 
@@ -128,5 +129,6 @@ public class FontHandleCache : IDisposable {
                 }
             }
         }
+        FontFamilies.Clear();
     }
 }
