@@ -365,6 +365,8 @@ namespace LORVIRA.Wiser.DataAccess.DAO
                         {
                             toxicGasesList.Add(rd.GetInt32(0));
                         }
+                        rd.Close();
+                        rd = null;
                     }
 
                     // Each gas id becomes a full material; for example a material with two
@@ -508,6 +510,8 @@ namespace LORVIRA.Wiser.DataAccess.DAO
                         {
                             toxicGasesList.Add(rd.GetInt32(0));
                         }
+                        rd.Close();
+                        rd = null;
                     }
 
                     foreach (int gas in toxicGasesList)
