@@ -118,12 +118,14 @@ namespace LORVIRA.Wiser.DataAccess.DAO
                     returnVal.Add(sentenceData);
                 }
 
-                // The header is taken from the second sentence, so a page with fewer than two
-                // sentences throws ArgumentOutOfRangeException, rewrapped as DataAccessException.
+                // The header is taken from the first sentence with code 2; a page without one
+                // keeps a null header.
                 // This step changes the caller's ErgGuidePage object.
                 if (guidePage.HazardHeader == null)
                 {
-                    guidePage.HazardHeader = returnVal[1].StringValue;
+                    ErgSentence header = returnVal.Find(s => s.Code == 2);
+                    if (header != null)
+                        guidePage.HazardHeader = header.StringValue;
                 }
 
                 return returnVal;
@@ -161,9 +163,9 @@ namespace LORVIRA.Wiser.DataAccess.DAO
                 {
                     dbCmd.CommandType = CommandType.Text;
                     // GROUP BY collapses materials that share a guide number into one row;
-                    // may_polymerize comes from whichever row SQLite picks for that group.
+                    // may_polymerize is set when any material in that group may polymerize.
                     dbCmd.CommandText =
-                        @"SELECT wep.guide_number, wep.may_polymerize FROM erg_material wep " +
+                        @"SELECT wep.guide_number, MAX(wep.may_polymerize) FROM erg_material wep " +
                         "INNER JOIN substance_erg_material_key spi ON spi.erg_material_id = wep.erg_material_id " +
                         "WHERE spi.substance_id= @substanceId GROUP BY wep.guide_number";
 
