@@ -427,7 +427,7 @@ namespace LORVIRA.Wiser.DataAccess.DAO
 
 		/// <summary>
 		/// Prior results take precedence. When subQueryResults is set, the restricted template
-		/// replaces any query chosen above. Neither count template filters by value, because counts
+		/// is used instead. Neither count template filters by value, because counts
 		/// cover every value of the subject.
 		/// </summary>
 		private string GetCountQueryToRun()
@@ -441,7 +441,7 @@ namespace LORVIRA.Wiser.DataAccess.DAO
 				throw new DataAccessException("The subject was not set.");
 			}
 
-			if ( searchValueID == null )
+			if ( subQueryResults == null )
 			{
 				query = subjectCountQuery.Replace("searchSubjectID", searchSubjectID.ToString());
 			}
