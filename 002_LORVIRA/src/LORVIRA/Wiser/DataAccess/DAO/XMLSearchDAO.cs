@@ -113,7 +113,7 @@ namespace LORVIRA.Wiser.DataAccess.DAO
 				foundSearch[0].RemoveChild(foundSearch[0].LastChild);
 				foundSearch[0].InsertBefore(savedSearch, foundSearch[0].FirstChild);		
 			}
-			else 
+			else
 			{
 				foundSearch[0].InsertBefore(savedSearch, foundSearch[0].FirstChild);		
 			}
@@ -142,27 +142,7 @@ namespace LORVIRA.Wiser.DataAccess.DAO
 				// go to the front, the newest of any duplicate names wins.
 				if (key.Equals(searchNode.Attributes.Item(0).Value))
 				{
-					savedSearch = new SavedSearch();                    
-                    savedSearch.Name = searchNode.Attributes.Item(0).Value;
-                    // A SEARCH with only two attributes has its second attribute read as result-ID
-                    // text, and ResultSize becomes that list's length. With three attributes, the
-                    // second is the count and the third is the hidden IDs.
-                    if ( searchNode.Attributes.Item( 2 ) == null) 
-					{
-                        savedSearch.SetResultsAsString(searchNode.Attributes.Item(1).Value);
-                        savedSearch.ResultSize = savedSearch.ResultIDs.Count;
-					}
-					else 
-                    {
-                        savedSearch.ResultSize = int.Parse(searchNode.Attributes.Item(1).Value);
-                        savedSearch.SetHiddenResultsAsString(searchNode.Attributes.Item(2).Value);
-					}
-					foreach (XmlNode parameNode in searchNode.ChildNodes)
-					{
-						// Every child node must have a Value attribute; otherwise GetNamedItem
-						// returns null and this line throws.
-						savedSearch.AddSearchValue(parameNode.Attributes.GetNamedItem(PARAM_VALUE).Value);
-					}
+					savedSearch = ReadSearch(searchNode);
 					break;
 				}
 			}
@@ -178,11 +158,39 @@ namespace LORVIRA.Wiser.DataAccess.DAO
 			ArrayList searches = new ArrayList();        
 			foreach(XmlNode searchNode in xmlDoc.GetElementsByTagName(SEARCH_TAG))
 			{
-				// Each search is looked up again by name, so two searches with the same name both
-				// come back as the first match.
-				searches.Add(GetValue(searchNode.Attributes.Item(0).Value));
+				// Each search is read from its own node, so searches with the same name all come back.
+				searches.Add(ReadSearch(searchNode));
 			}
 			return searches;
+		}
+
+		/**
+		* Builds a SavedSearch from one SEARCH node; GetValue and GetValues both read through it.
+		*/
+		private static SavedSearch ReadSearch(XmlNode searchNode)
+		{
+			SavedSearch savedSearch = new SavedSearch();
+			savedSearch.Name = searchNode.Attributes.Item(0).Value;
+			// A SEARCH with only two attributes has its second attribute read as result-ID
+			// text, and ResultSize becomes that list's length. With three attributes, the
+			// second is the count and the third is the hidden IDs.
+			if ( searchNode.Attributes.Item( 2 ) == null)
+			{
+				savedSearch.SetResultsAsString(searchNode.Attributes.Item(1).Value);
+				savedSearch.ResultSize = savedSearch.ResultIDs.Count;
+			}
+			else
+			{
+				savedSearch.ResultSize = int.Parse(searchNode.Attributes.Item(1).Value);
+				savedSearch.SetHiddenResultsAsString(searchNode.Attributes.Item(2).Value);
+			}
+			foreach (XmlNode parameNode in searchNode.ChildNodes)
+			{
+				// Every child node must have a Value attribute; otherwise GetNamedItem
+				// returns null and this line throws.
+				savedSearch.AddSearchValue(parameNode.Attributes.GetNamedItem(PARAM_VALUE).Value);
+			}
+			return savedSearch;
 		}
 		
 		/**
