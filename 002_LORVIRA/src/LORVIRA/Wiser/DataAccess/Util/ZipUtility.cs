@@ -1,7 +1,8 @@
 /*
  * Converts text to and from the compressed bytes used for stored text, using SharpZipLib's deflate
  * streams. CompressData encodes the string as UTF-8 and deflates it into memory. DecompressData
- * inflates the bytes in 4096-byte chunks and decodes each chunk with Encoding.Default.
+ * inflates the bytes in 4096-byte chunks and decodes them as UTF-8, carrying partial characters
+ * across chunk boundaries.
  */
 using System;
 using System.IO;
@@ -55,6 +56,7 @@ namespace LORVIRA.Wiser.DataAccess.Util
 			string s = "";
 			int count = 0;
 			byte[] decompressedBytes = new byte[ 4096 ];
+			Decoder decoder = Encoding.UTF8.GetDecoder();
 			// These streams are created before the try, so a null array throws
 			// ArgumentNullException without being wrapped.
 			Stream memStream = new MemoryStream( data );
@@ -69,7 +71,9 @@ namespace LORVIRA.Wiser.DataAccess.Util
 					if ( size <= 0 )
 						break;
 					count += size;
-					s += System.Text.Encoding.Default.GetString( decompressedBytes, 0, size );
+					char[] chars = new char[ decoder.GetCharCount( decompressedBytes, 0, size ) ];
+					int charCount = decoder.GetChars( decompressedBytes, 0, size, chars, 0 );
+					s += new string( chars, 0, charCount );
 				}
 				zipStream.Close();
 				return s;
