@@ -244,7 +244,7 @@ namespace LORVIRA.Wiser.GUI.Controls
             } // for
             // Topic lists are always shown in shrink mode.
             webBrowser.EnableShrink = true;
-            webBrowser.setDocumentSnippet(links.ToString(), null);
+            webBrowser.SetDocumentSnippet(links.ToString(), null);
 
             // Add to history if requested
             if (!mIgnoreHistory)
