@@ -34,6 +34,10 @@ namespace LORVIRA.Wiser.GUI.Dialogs
 				{
 					components.Dispose();
 				}
+				if (inputPanel1 != null)
+				{
+					inputPanel1.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
