@@ -42,7 +42,7 @@ namespace LORVIRA.Wiser.GUI.Dialogs
             // attached.
             if (parent == null)
             {
-                throw new System.ArgumentNullException(NULL_ARG_ERR);
+                throw new System.ArgumentNullException("parent", NULL_ARG_ERR);
             }
 
             this.InitializeComponent();
