@@ -52,6 +52,12 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls {
             {
                 if (components != null)
                     components.Dispose();
+                if (inputPanel1 != null)
+                {
+                    inputPanel1.EnabledChanged -= new System.EventHandler(this.inputPanel1_EnabledChanged);
+                    inputPanel1.Dispose();
+                    inputPanel1 = null;
+                }
                 if (referenceContentDialog != null)
                 {
                     referenceContentDialog.Dispose();
@@ -382,6 +388,9 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls {
         public void BackButtonSelected()
         {
             TimeTraveler timeTraveler = historian.GetTimeTravelerAndPop();
+            // Null when the history is empty, as on the home view; nothing changes then.
+            if (timeTraveler == null)
+                return;
             currentControl = ((ErgBaseControl)timeTraveler);
             if (timeTraveler.GetType() == homeViewControl1.GetType())
             {
