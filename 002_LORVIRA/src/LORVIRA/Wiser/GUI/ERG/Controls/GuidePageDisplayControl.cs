@@ -203,6 +203,7 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
 			set
 			{
 				txtBxCategoryHdr.ScrollBars = ScrollBars.None;	
+				showHazardHeaderScrollBar = false;
 				ergGuidePage = value;
 				
 				if (upDwnGuideSpinner.Enabled == true)
