@@ -151,6 +151,7 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
             cmdViewGuide.Enabled = image.GuidePage.GuidePageNumber > 0;
 
             // The one bitmap is shared by the zoom viewer and the picture box.
+            System.Drawing.Image previousImage = pictureBox.Image;
             System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(new System.IO.MemoryStream(image.Image));
             this.imageViewer.Image = bitmap;
 
@@ -167,6 +168,10 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
             RepositionPictureBox();
 
             pictureBox.Image = bitmap;
+            if (previousImage != null)
+            {
+                previousImage.Dispose();
+            }
         }
 
         private void RepositionPictureBox()
