@@ -70,9 +70,9 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
             set 
             { 
                 ErgMaterial = (LORVIRA.Wiser.DataAccess.Data.ErgMaterial)value; 
-                // Runs after the ErgMaterial setter, so it overrides the index 0 chosen by
-                // SetMaterialDisplay when a screen is restored.
-                tabCntrlMaterialGuideline.SelectedIndex = 1;
+                // Runs after the ErgMaterial setter, so a restored screen opens on the guide page
+                // even when SetMaterialDisplay was skipped for the same material.
+                tabCntrlMaterialGuideline.SelectedIndex = 0;
             }
         }
 		
