@@ -206,9 +206,9 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
             }
             else
             {
-                // In ID order the first column is widened so the message fits. UpdateColumns later
+                // In either order the first column is widened so the message fits. UpdateColumns later
                 // sees that width and restores the normal layout.
-                if (materialSortOrder == MaterialSortOrder.UN_NUMBER)
+                if (materialSortOrder == MaterialSortOrder.UN_NUMBER || materialSortOrder == MaterialSortOrder.NAME)
                 {
                     lstViewGuidelines.Columns[0].Width = NoSubstancesColumnWidth;
                 }
@@ -271,8 +271,8 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
         private void RefreshScrollbar()
         {
             // Every start index is a scrollbar position. For example, 50 matches give a Maximum of
-            // 49, and no matches give -1.
-            int maximum = materialSearchList.NumMaterialsInList - 1;
+            // 49, and no matches give 0.
+            int maximum = Math.Max(0, materialSearchList.NumMaterialsInList - 1);
             if (maximum != vscrMaterial.Maximum)
             {
                 vscrMaterial.Maximum = maximum;
@@ -286,7 +286,7 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
             // ListSize 10, lastStart is 40, so dragging to 45 loads rows 40 to 49. While ListSize
             // is still -1, lastStart is Maximum + 2 and nothing is clamped.
             int lastStart = vscrMaterial.Maximum - ListSize + 1;
-            PopulateSubstanceList(Math.Min(position, lastStart));
+            PopulateSubstanceList(Math.Max(0, Math.Min(position, lastStart)));
         }
 
         private void ListItemSelected()
