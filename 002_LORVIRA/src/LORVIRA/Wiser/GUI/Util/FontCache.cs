@@ -26,7 +26,7 @@ namespace LORVIRA.Wiser.GUI.Util
         /// </summary>
         public class FontVariation
         {
-            private const int MaxSize = 15;
+            private const int MaxSize = 16;
             internal IntPtr[] Fonts = new IntPtr[MaxSize];
             public IntPtr this[FontStyle style]
             {
@@ -96,11 +96,12 @@ namespace LORVIRA.Wiser.GUI.Util
             Marshal.StructureToPtr(lfont, lfPtr, false);
 
             //set the name
-            if (Family.Length > 32)
-                Family = Family.Substring(0, 32); //shorten it if too long
+            string faceName = Family;
+            if (faceName.Length > 31)
+                faceName = faceName.Substring(0, 31); //shorten it if too long
             // Copies the name as two-byte characters starting at byte offset 28 of the buffer,
             // after the structure written above.
-            Marshal.Copy(Family.ToCharArray(), 0, (IntPtr)((int)lfPtr + 28), Family.Length);
+            Marshal.Copy(faceName.ToCharArray(), 0, (IntPtr)((int)lfPtr + 28), faceName.Length);
 
             //create the font
             ptr = Win32.CreateFontIndirect(lfPtr);
