@@ -50,6 +50,8 @@ namespace LORVIRA.Wiser.GUI.Util
 				boldFont = font;
 			using(Brush b = new SolidBrush(SystemColors.ActiveCaption))
 				g.DrawString(text, boldFont, b, xText, yText);
+			if(boldFont != font)
+				boldFont.Dispose();
 
 			// TEXT_ONLY skips the rule. The rule always starts at x=0, whatever xText is.
 			if(style == Styles.TEXT_AND_HR)
