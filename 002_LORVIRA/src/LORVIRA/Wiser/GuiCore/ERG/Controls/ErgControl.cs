@@ -269,7 +269,10 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
         {
             base.ControlLoaded();
 
-            this.UpdateCurrentView();
+            if (this.currentControl != null)
+            {
+                this.UpdateCurrentView();
+            }
         }
 
         #endregion
@@ -490,7 +493,10 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
             NavigationViewEnums navType = ((NavigationEventArgs)e).Link;
             if (navType.Equals(NavigationViewEnums.TOOLBAR_BACK_BUTTON))
             {
-                this.HandlePreviousView();
+                if (historian.Count > 0)
+                {
+                    this.HandlePreviousView();
+                }
                 return;
             }
 
