@@ -108,7 +108,9 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 		public void SetDisplayType(ErgImageEnums displayType)
 		{
 			Cursor.Current = Cursors.WaitCursor;
+			System.Drawing.Image previousImage = imageViewer.Image;
 			imageViewer.Image = null;
+			if (previousImage != null) previousImage.Dispose();
 
 			currentDisplayType = displayType;
 
@@ -162,7 +164,9 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 
 			System.Drawing.Bitmap bm=new Bitmap(new MemoryStream(eImage.Image));
 
+			System.Drawing.Image oldImage = imageViewer.Image;
 			imageViewer.Image = bm;
+			if (oldImage != null) oldImage.Dispose();
 
 
 			SetImageBestFit();
@@ -324,6 +328,10 @@ namespace LORVIRA.Wiser.GuiCore.ERG.Controls
 		{
 			if( disposing )
 			{
+				if (imageViewer != null && imageViewer.Image != null)
+				{
+					imageViewer.Image.Dispose();
+				}
 				if(components != null)
 				{
 					components.Dispose();
