@@ -175,6 +175,7 @@ public class SearchValueDao
 			using(System.Data.IDbCommand cmd = dbConn.CreateCommand())
 			{
 				cmd.CommandText = "SELECT DISTINCT sv.* FROM search_value sv INNER JOIN search_subject ss " +
+					"ON sv." + SEARCH_SUBJECT_ID + " = ss." + SEARCH_SUBJECT_ID + " " +
 					"WHERE search_subject_type_id=@searchSubjectTypeId" +
 					" ORDER BY sv." + DISPLAY_ORDER;
 				cmd.CommandType = System.Data.CommandType.Text;
