@@ -117,10 +117,10 @@ namespace LORVIRA.Wiser.Logic.History
                 int pos = mHistoryList.Count - 1;
                 theTraveler = mHistoryList[pos].Traveler;
                 mHistoryList.RemoveAt(pos);
-                // The marker is set to the removed index, which now equals Count. GoToPos ignores
-                // that value, and a following AddSlice finds no forward slices to chop and simply
-                // appends.
-                mHistoryPos = pos;
+                // The marker is set to the removed index, which now equals Count, or to -1 once the
+                // list is empty. GoToPos ignores that value, and a following AddSlice finds no
+                // forward slices to chop and simply appends.
+                mHistoryPos = mHistoryList.Count > 0 ? pos : -1;
             }
 
             // Null when the marker was -1, for example right after Purge.
