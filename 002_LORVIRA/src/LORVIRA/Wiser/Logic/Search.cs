@@ -382,6 +382,7 @@ namespace LORVIRA.Wiser.Logic
 				&& subcatSearchValues.Count == 0) 
 			{
 				resultSetSize = numSubstances;
+				updateResults = true;
 				return;
 			}
 
@@ -696,13 +697,9 @@ namespace LORVIRA.Wiser.Logic
 				// an UNKNOWN searchValue
 				ArrayList result = new ArrayList();
 
-				// Prefixes are recomputed only when resultSet changed or the order differs from
-				// the one last used.
-				if (updateResults || sortBy != currentSortBy)
-				{
-					currentSortBy = sortBy;
-					resultSet = SetSubstancePrefix(resultSet);
-				}
+				// Prefixes are always recomputed, since the loop above has just blanked them.
+				currentSortBy = sortBy;
+				resultSet = SetSubstancePrefix(resultSet);
 
 				ArrayList searchValuesForSubject = 
 					searchValueDAO.GetSearchValuesForSubject(subjectGroupBy);
