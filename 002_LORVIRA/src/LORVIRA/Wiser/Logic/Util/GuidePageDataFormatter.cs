@@ -67,7 +67,7 @@ namespace LORVIRA.Wiser.Logic.Util
                 else if (sentence.Code == 4)
                 {
                     if (!first)
-                        buffer.Append("<HR class=\"4\" />");
+                        buffer.Append("<HR class=\"four\" />");
                     else
                         first = false;
                 }
