@@ -61,11 +61,14 @@ namespace LORVIRA.Wiser.Logic.Util {
             bool nfpaListedBySubst = false;
             bool multiSubst        = true;
             StringBuilder formattedNFPAData = new StringBuilder();
-            // Every entry needs a non-null QualifyingDescription here, since Replace is called on
-            // it.
+            // Entries without a QualifyingDescription are left out of the index, since Replace is
+            // called on it.
             if(multiSubst && nfpaInfoList.Count > 1) {
+                formattedNFPAData.Append("<a name=\"top\"></a>");
                 foreach(NfpaInfo it in nfpaInfoList) {
-                    formattedNFPAData.Append("<a name=\"top\"></a>");
+                    if(it.QualifyingDescription == null) {
+                        continue;
+                    }
                     // The anchor name is the description with spaces removed; for example, "Pure
                     // Form" links to #PureForm, matching the name written for that entry below.
                     formattedNFPAData.Append("<a href=\"#").Append(
