@@ -267,14 +267,15 @@ namespace LORVIRA.Wiser.Logic.Util
                 if (platformFormatId == 1)
                 {
                     // format the reformatted numbers for the TouchFLO platform
-                    rowBuilder.Append(UNROWSPAN);
-                    // Without a note, the small isolation value goes straight into the cell
-                    // UNROWSPAN opened, so no ISO_DISTROWSPAN is needed to open another cell.
+                    rowBuilder.Append(UNROWSPAN)
+                        .Append(STARTROWSPAN);
+                    // The ID cell stays empty and the note, if any, goes in the name cell, so the
+                    // values line up with the nine columns of the combined header.
                     if (noteExists)
                     {
-                        rowBuilder.Append(note)
-                        .Append(ISO_DISTROWSPAN);
+                        rowBuilder.Append(note);
                     }
+                    rowBuilder.Append(ISO_DISTROWSPAN);
                     // The last cell of this row is written empty; no gas names are produced for
                     // these entries.
                     rowBuilder.Append(row.SmallDistances.Isolation) // miles
@@ -404,13 +405,14 @@ namespace LORVIRA.Wiser.Logic.Util
             if (tiipad.TihGases.Count > 0)
             {
                 StringBuilder gases = new StringBuilder();
+                List<string> seenFormulas = new List<string>();
                 foreach (ErgMaterial gas in tiipad.TihGases)
                 {
-                    // Duplicates are skipped by an ordinal substring search of the text built so
-                    // far, which holds names as well as formulas; for example, a formula Cl is
-                    // skipped after an entry containing HCl.
-                    if (gases.ToString().IndexOf(gas.Formula, StringComparison.Ordinal) < 0)
+                    // Duplicates are skipped by an exact ordinal match on the formulas already
+                    // listed.
+                    if (!seenFormulas.Contains(gas.Formula))
                     {
+                        seenFormulas.Add(gas.Formula);
                         string gasName = gas.Name;
                         // Only the part before the first comma is kept; for example, "Name,
                         // qualifier" becomes "Name".
@@ -491,9 +493,13 @@ namespace LORVIRA.Wiser.Logic.Util
                     {
                         // Example: rows named A and B with identical UN numbers and distances give
                         // B the name A, a newline, then B, later shown with an <hr> between them.
-                        // A is not added, and B carries on and may absorb a third row. Only names
-                        // are merged; B keeps its own TihGases.
+                        // A is not added, and B carries on and may absorb a third row. B also
+                        // takes over A's TihGases.
                         row.Name = lastTiipadRow.Name + "\n" + row.Name;
+                        foreach (ErgMaterial gas in lastTiipadRow.TihGases)
+                        {
+                            row.TihGases.Add(gas);
+                        }
                         combined = true;
                     }
                     if (!combined)
