@@ -35,8 +35,10 @@ public static class NfpaFormatter {
         // description with spaces removed, so the anchors written below must strip spaces the same
         // way.
         if (showqualifynavigation && hazards.Count > 1) {
+            buffer.Append("<a name=\"top\"></a>");
             foreach (NfpaInfo nfpa in hazards) {
-                buffer.Append("<a name=\"top\"></a>");
+                if (nfpa.QualifyingDescription == null)
+                    continue;
                 buffer.Append("<a href=\"#").Append(nfpa.QualifyingDescription.Replace(" ", "")).Append("\">")
                     .Append(nfpa.QualifyingDescription).Append("</a><br/>");
             }
