@@ -20,6 +20,7 @@ public class PagedItemList : Control
     private System.EventHandler SelectedIndexChanged;
     private NavigationEventHandler ItemSelected;
     private int page = 0;
+    private int skipDepth = 0;
 
     public ArrayList Items = new ArrayList();
     private int lastSelectedIndex = -1;
@@ -98,7 +99,7 @@ public class PagedItemList : Control
     {
         get
         {
-            if (Items.Count > this.ItemsPerPage)
+            if (Items.Count > this.ItemsPerPage && this.ItemsPerPage > 1)
             {
                 // Non-last pages show ItemsPerPage-1 real items. For example, 25 items at 10 per
                 // page gives 1 + 24/9 = 3 pages.
@@ -209,9 +210,9 @@ public class PagedItemList : Control
             index = FirstItemOnPage;
         }
         selectedIndex = index;
-        // Throws if the index is outside Items, for example on an empty list. Landing on a
-        // separator changes the index but neither repaints nor raises the event.
-        if (Items[SelectedIndex].ToString() != "-")
+        // An index outside Items, for example on an empty list, or landing on a separator
+        // changes the index but neither repaints nor raises the event.
+        if (SelectedIndex >= 0 && SelectedIndex < Items.Count && Items[SelectedIndex].ToString() != "-")
         {
             Refresh();
             OnSelectedIndexChanged();
@@ -280,10 +281,12 @@ public class PagedItemList : Control
                     SelectIndex(SelectedIndex + 1);
                 }
                 // Skips separators and disabled items by repeating the key. If every item is
-                // skipped this recursion does not end.
-                if (SelectedIndex >= 0 && (Items[SelectedIndex].ToString() == "-" || disabledMap.ContainsKey(SelectedIndex)))
+                // skipped the repeats stop after one page of slots.
+                if (SelectedIndex >= 0 && SelectedIndex <= LastItemOnPage && skipDepth < ItemsPerPage && (Items[SelectedIndex].ToString() == "-" || disabledMap.ContainsKey(SelectedIndex)))
                 {
+                    skipDepth++;
                     OnKeyDown(e);
+                    skipDepth--;
                     break;
                 }
                 e.Handled = true;
@@ -350,11 +353,11 @@ public class PagedItemList : Control
         int index = FirstItemOnPage;
         int count = 0;
         // Counts only non-separator items, so the number typed matches the drawn label. If the
-        // count runs past the end of Items the key is ignored.
+        // count runs past the end of Items or of the page the key is ignored.
         while (count < number - 1)
         {
             index++;
-            if (index >= Items.Count)
+            if (index >= Items.Count || index > LastItemOnPage + (CurrentPage < PageCount - 1 ? 1 : 0))
             {
                 return;
             }
@@ -412,10 +415,14 @@ public class PagedItemList : Control
         else
         {
             tBrush = unselectedText;
-            // A new brush is created on each paint and never disposed.
+            // A new brush is created on each paint and disposed after use.
             bBrush = new SolidBrush(BackColor);
         }
         g.FillRectangle(bBrush, new Rectangle(0, y, Width, height));
+        if (!disabled && !selected)
+        {
+            bBrush.Dispose();
+        }
 
         Font sfFont = new Font(this.Font.Name, this.Font.Size, FontStyle.Bold);
 
@@ -426,6 +433,7 @@ public class PagedItemList : Control
 		}
 
         g.DrawString(item, Font, tBrush, 24, y);
+        sfFont.Dispose();
     }
     #endregion
 
@@ -438,6 +446,7 @@ public class PagedItemList : Control
     {
         Pen pen = new Pen(SystemColors.WindowText);
         g.DrawLine(pen, 10, y + (height / 2), Width / 2, y + (height / 2));
+        pen.Dispose();
     }
 
     /// <summary>
@@ -458,7 +467,10 @@ public class PagedItemList : Control
         Bitmap image = new Bitmap(Width, Height);
         Graphics g2 = Graphics.FromImage(image);
 
-        g2.FillRectangle(new SolidBrush(BackColor), e.ClipRectangle);
+        using (Brush back = new SolidBrush(BackColor))
+        {
+            g2.FillRectangle(back, e.ClipRectangle);
+        }
 
         int i = FirstItemOnPage;
         int y = 0;
@@ -500,7 +512,7 @@ public class PagedItemList : Control
             if (iLine > 9) iLine = 0;
             // On non-last pages "More..." takes the final row, numbered after the last item, with
             // 10 shown as 0.
-            PaintItem(g2, y * ItemHeight, ItemHeight, "More...", iLine, i == SelectedIndex, disabledMap.ContainsKey(i));
+            PaintItem(g2, y * ItemHeight, ItemHeight, "More...", iLine, i == SelectedIndex, false);
         }
 
         e.Graphics.DrawImage(image, 0, 0);
