@@ -37,7 +37,7 @@ public class PaintOnceControl : Control {
 			font = Font;
 			brush = new SolidBrush(ForeColor);
 			graphics.DrawString(Text, font, brush, 1, 1);
-			graphics.Dispose();
+			brush.Dispose();
 		}
 	}
 }
