@@ -51,20 +51,38 @@ public class PhoneKeyMapper
 			{
 				charMap.Add( '+', '0' );
 			}
+			key.Close();
 		}
 		else
 		{
-			// Without the registry key, only the first letter of each key is mapped. For example,
-			// 'B' has no mapping and ToDigit throws for it.
+			// Without the registry key, the standard keypad letters are mapped to their keys.
 			charMap.Add( '.', '1' );
 			charMap.Add( 'A', '2' );
+			charMap.Add( 'B', '2' );
+			charMap.Add( 'C', '2' );
 			charMap.Add( 'D', '3' );
+			charMap.Add( 'E', '3' );
+			charMap.Add( 'F', '3' );
 			charMap.Add( 'G', '4' );
+			charMap.Add( 'H', '4' );
+			charMap.Add( 'I', '4' );
 			charMap.Add( 'J', '5' );
+			charMap.Add( 'K', '5' );
+			charMap.Add( 'L', '5' );
 			charMap.Add( 'M', '6' );
+			charMap.Add( 'N', '6' );
+			charMap.Add( 'O', '6' );
 			charMap.Add( 'P', '7' );
+			charMap.Add( 'Q', '7' );
+			charMap.Add( 'R', '7' );
+			charMap.Add( 'S', '7' );
 			charMap.Add( 'T', '8' );
+			charMap.Add( 'U', '8' );
+			charMap.Add( 'V', '8' );
 			charMap.Add( 'W', '9' );
+			charMap.Add( 'X', '9' );
+			charMap.Add( 'Y', '9' );
+			charMap.Add( 'Z', '9' );
 			charMap.Add( '+', '0' );
 		}
 	}
