@@ -33,11 +33,15 @@ public class ProtectiveDistanceDisplayControl : UserControl
     ///           distances and display in html control</summary>
     private void SetProtectiveDistanceInfoForDisplay()
     {
-        // ergMaterial must not be null here. With no distances the old HTML is left in place.
+        // ergMaterial must not be null here. With no distances the HTML is cleared.
         if ( ergMaterial.GetErgDistances().Count > 0 )
         {
             // The second argument to FormatSummaryDetailed is passed as true.
             webProtectiveDistance.SetHtml(new SummaryFormatter().FormatSummaryDetailed(ergMaterial.GetErgDistances(), true), TIIPAD_STYLE);
+        }
+        else
+        {
+            webProtectiveDistance.SetHtml(string.Empty, TIIPAD_STYLE);
         }
     }
 
