@@ -29,6 +29,7 @@ public class ReferenceTests
 	public void ReferenceButtonOpensTheTopicsFollowsADocumentsLinkAndClosingReturnsToTheView()
 	{
 		string title = null, page = null, placards = null, back = null;
+		bool backExpanded = false;
 		Control after = null;
 
 		ErgApp.Run((main, erg) =>
@@ -43,6 +44,7 @@ public class ReferenceTests
 				placards = Page(dialog);
 				ErgApp.Find(dialog.Menu.MenuItems[1], "Back").PerformClick();
 				back = Page(dialog);
+				backExpanded = ((HtmlBrowser)browser).ExpandContent;
 				dialog.Menu.MenuItems[0].PerformClick();
 			});
 			after = erg.CurrentControl;
@@ -55,6 +57,7 @@ public class ReferenceTests
 		Assert.Contains("Database Version 2008.1)", page);
 		Assert.Contains("Use a placard only when the ID number is unknown.", placards);
 		Assert.Contains("<h3>Contents</h3>", back);
+		Assert.True(backExpanded);
 		Assert.IsType<HomeViewControl>(after);
 	}
 

@@ -237,9 +237,9 @@ public class ReferenceViewerTool : BaseToolControl, IHistoricalStateHolder {
         }
         else if (value is HistoryState) {
           HistoryState tDisplay = (HistoryState)value;
-          // ExpandBrowser was stored as the inverse of IsContentHidden, so it is inverted again
-          // here to restore the same view.
-          webBrowser.ExpandContent = !tDisplay.ExpandBrowser;
+          // ExpandBrowser was stored as the inverse of IsContentHidden, so it already holds the
+          // expanded state and is applied directly to restore the same view.
+          webBrowser.ExpandContent = tDisplay.ExpandBrowser;
           DisplayReference(tDisplay.ReferenceDoc);
         }
 
