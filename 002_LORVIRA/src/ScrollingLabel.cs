@@ -52,13 +52,16 @@ public class ScrollingLabel : Control
 	private void CalculateSize()
 	{
 		// Scrolling is turned on when the text is wider than the control minus 2 px of border.
-		m_scrollingFlag = (CreateGraphics().MeasureString(Text, Font)).Width > (Width-2);
+		using (Graphics gr = CreateGraphics())
+			m_scrollingFlag = (gr.MeasureString(Text, Font)).Width > (Width-2);
 		m_scrollPos = 0;
 	}
 
 	private void ScrollStringRight()
 	{
-		SizeF size2 = CreateGraphics().MeasureString(substring(), Font);
+		SizeF size2;
+		using (Graphics gr = CreateGraphics())
+			size2 = gr.MeasureString(substring(), Font);
 
 		// Stops advancing once the rest of the text fits between the two 14 px arrow areas.
 		if ( m_scrollingFlag && size2.Width > (Width - (BUTTON_WIDTH + BUTTON_WIDTH)) )
@@ -99,7 +102,8 @@ public class ScrollingLabel : Control
 		Graphics g = Graphics.FromImage(b);
 		Font font = Font;
 		SolidBrush brush = new SolidBrush(ForeColor);
-		g.FillRectangle(new SolidBrush(BackColor), 0, 0, Width, Height);
+		SolidBrush backBrush = new SolidBrush(BackColor);
+		g.FillRectangle(backBrush, 0, 0, Width, Height);
 
 		if ( IsScrolling == true )
 		{
@@ -109,27 +113,27 @@ public class ScrollingLabel : Control
 			{
 				SizeF size2 = g.MeasureString(substring(), this.Font);
 
-				g.FillPolygon(new SolidBrush(m_scrollPos > 0 ? Color.Black : Color.Gray), m_leftArrow);
+				g.FillPolygon(m_scrollPos > 0 ? Brushes.Black : Brushes.Gray, m_leftArrow);
 
 				// Blanks the right arrow area so text running under it is hidden before the arrow
 				// is drawn.
-				g.FillRectangle(new SolidBrush(BackColor), Width-BUTTON_WIDTH, 1, Width-2, Height-2);
+				g.FillRectangle(backBrush, Width-BUTTON_WIDTH, 1, Width-2, Height-2);
 
 				// The right arrow turns black only when a further right scroll would still move
 				// the text, using the same test as ScrollStringRight.
-				g.FillPolygon(new SolidBrush(size2.Width > (Width - (BUTTON_WIDTH + BUTTON_WIDTH)) ? Color.Black : Color.Gray), m_rightArrow);
+				g.FillPolygon(size2.Width > (Width - (BUTTON_WIDTH + BUTTON_WIDTH)) ? Brushes.Black : Brushes.Gray, m_rightArrow);
 
-				g.DrawRectangle(new Pen(Color.Black), 0, 0, Width-1, Height-1);
+				g.DrawRectangle(Pens.Black, 0, 0, Width-1, Height-1);
 			}
 			else
 			{
-				g.FillPolygon(new SolidBrush(Color.Gray), m_leftArrow);
+				g.FillPolygon(Brushes.Gray, m_leftArrow);
 
-				g.FillRectangle(new SolidBrush(BackColor), Width-BUTTON_WIDTH, 1, Width-2, Height-2);
+				g.FillRectangle(backBrush, Width-BUTTON_WIDTH, 1, Width-2, Height-2);
 
-				g.FillPolygon(new SolidBrush(Color.Gray), m_rightArrow);
+				g.FillPolygon(Brushes.Gray, m_rightArrow);
 
-				g.DrawRectangle(new Pen(Color.White), 0, 0, Width-1, Height-1);
+				g.DrawRectangle(Pens.White, 0, 0, Width-1, Height-1);
 			}
 		}
 		else
@@ -137,15 +141,17 @@ public class ScrollingLabel : Control
 			g.DrawString( substring(), font, brush, 1, 1);
 
 			if ( Focused )
-				g.DrawRectangle(new Pen(Color.Black), 0, 0, Width-1, Height-1);
+				g.DrawRectangle(Pens.Black, 0, 0, Width-1, Height-1);
 			else
-				g.DrawRectangle(new Pen(Color.White), 0, 0, Width-1, Height-1);
+				g.DrawRectangle(Pens.White, 0, 0, Width-1, Height-1);
 
 		}
 
 		pe.Graphics.DrawImage(b, 0, 0);
 		g.Dispose();
 		b.Dispose();
+		brush.Dispose();
+		backBrush.Dispose();
 	}
 
 	protected override void OnGotFocus(EventArgs e)
