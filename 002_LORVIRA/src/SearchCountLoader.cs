@@ -479,7 +479,7 @@ public class SearchCountLoader
         {
             throw new ChartException("The subject was not set.");
         }
-        if (this.searchValueID == null)
+        if (this.subQueryResults == null)
         {
             query = subjectCountQuery.Replace("searchSubjectID", this.searchSubjectID.ToString());
         }
