@@ -138,30 +138,7 @@ public class SearchStore : XmlStore
             // Only the first search with this name is used; null is returned when none matches.
             if (key.Equals(nd.Attributes.Item(0).Value))
             {
-                search = new SearchResultState();
-
-                search.SetName(nd.Attributes.Item(0).Value);
-
-                // Get the old format and convert if applicable
-                if (nd.Attributes.Item(2) == null)
-                {
-                    search.SetResultIDsString(nd.Attributes.Item(1).Value);
-                    search.SetResultSize(search.GetResultIDs().Count);
-                }
-
-                else
-                {
-                    // int.Parse throws FormatException if the stored count is not numeric.
-                    search.SetResultSize(int.Parse(nd.Attributes.Item(1).Value));
-                    search.SetHiddenSubstanceIDsString(nd.Attributes.Item(2).Value);
-                }
-                // Get search parameters
-                foreach (XmlNode paramNode in nd.ChildNodes)
-                {
-                    // Every child is taken to be a PARAMS element with a Value attribute; any
-                    // other child node throws here.
-                    search.AddSavedSearchValue(paramNode.Attributes.GetNamedItem(PARAM_VALUE).Value);
-                }
+                search = ReadSearch(nd);
                 break;
             }
         }
@@ -177,12 +154,42 @@ public class SearchStore : XmlStore
         // Loop through the Search elements, and add each search found to our array list
         foreach (XmlNode nd in xmlDoc.GetElementsByTagName(SEARCH_TAG))
         {
-            // Each entry is looked up again by name. If names repeat, every duplicate returns the
-            // data of the first match.
-            values.Add(GetValue(nd.Attributes.Item(0).Value));
+            // Each entry is read from its own element, so searches that share a name keep their
+            // own data.
+            values.Add(ReadSearch(nd));
         }
 
         return values;
+    }
+
+
+    private SearchResultState ReadSearch(XmlNode nd)
+    {
+        SearchResultState search = new SearchResultState();
+
+        search.SetName(nd.Attributes.Item(0).Value);
+
+        // Get the old format and convert if applicable
+        if (nd.Attributes.Item(2) == null)
+        {
+            search.SetResultIDsString(nd.Attributes.Item(1).Value);
+            search.SetResultSize(search.GetResultIDs().Count);
+        }
+
+        else
+        {
+            // int.Parse throws FormatException if the stored count is not numeric.
+            search.SetResultSize(int.Parse(nd.Attributes.Item(1).Value));
+            search.SetHiddenSubstanceIDsString(nd.Attributes.Item(2).Value);
+        }
+        // Get search parameters
+        foreach (XmlNode paramNode in nd.ChildNodes)
+        {
+            // Every child is taken to be a PARAMS element with a Value attribute; any
+            // other child node throws here.
+            search.AddSavedSearchValue(paramNode.Attributes.GetNamedItem(PARAM_VALUE).Value);
+        }
+        return search;
     }
 
 
