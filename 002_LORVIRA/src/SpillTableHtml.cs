@@ -140,8 +140,8 @@ public static class SpillTableHtml
     }
 
     /// <summary>
-    /// Static and shared by both builders. Once a call switches it to SEPARATE, it stays that way
-    /// for every later call in the process.
+    /// Static. BuildSpillTablesWithRowspan copies it into a local per call. Once BuildDistanceTables
+    /// switches it to SEPARATE, it stays that way for every later call in the process.
     /// </summary>
     private static TableFormatRowSpan tableFormatRowspan = TableFormatRowSpan.COMBINED_SPILLS_ROWSPAN;
 
@@ -169,6 +169,7 @@ public static class SpillTableHtml
     internal static string BuildSpillTablesWithRowspan(List<MaterialRecord> evacuationDistances, bool toScreen)
     {
         List<MaterialRecord> evacDist = ErgMaterialDao.MergeDuplicateEntries(evacuationDistances);
+        TableFormatRowSpan tableFormatRowspan = SpillTableHtml.tableFormatRowspan;
         StringBuilder sb = new StringBuilder();
         sb.Append("<a name=\"top\"></a>");
 
