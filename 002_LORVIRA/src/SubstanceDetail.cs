@@ -120,7 +120,7 @@ public class SubstanceDetail : IImageSource
 
 
     /// <summary>
-    /// Width and height are not copied, so they stay 0 for objects built by id.
+    /// Copies the loaded record's fields, including thumbnail width and height.
     /// </summary>
     void init(SubstanceDetail si)
     {
@@ -129,10 +129,12 @@ public class SubstanceDetail : IImageSource
             mId = si.GetId();
             mTitle = si.GetTitle();
             mDescription = si.GetDescription();
-            mImageThumb = si.GetImageThumb();
-            // GetImagePath already adds "images/" when a thumbnail exists, so the stored thumbnail
-            // name carries that prefix.
-            mImageThumbFileName = si.GetImagePath();
+            mImageThumb = si.mImageThumb;
+            // GetImagePath adds "images/" when a thumbnail exists, so the stored thumbnail
+            // name is copied without that prefix.
+            mImageThumbFileName = si.mImageThumbFileName;
+            mImageThumbWidth = si.GetImageThumbWidth();
+            mImageThumbHeight = si.GetImageThumbHeight();
             mImageFileName = si.ImageFileName;
             mBibliography = si.GetBibliography();
         }
