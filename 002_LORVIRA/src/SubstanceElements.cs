@@ -189,6 +189,7 @@ public class SubstanceElements
         }
         catch (ChartException e)
         {
+            dataMenuItems = null;
             throw new SubstanceElementsException("SubstanceElements.GetMenuItems", e);
         }
     
