@@ -43,7 +43,7 @@ public class TextDrawer
 		// Make font for section head bold
 		if( ! ((type.Style & System.Drawing.FontStyle.Bold) == System.Drawing.FontStyle.Bold))
 		{
-			// This new font is never disposed; when the caller's font is already bold it is reused
+			// This new font is disposed after drawing; when the caller's font is already bold it is reused
 			// as is.
 			font = new System.Drawing.Font(type.Name, (float) type.Size, type.Style | System.Drawing.FontStyle.Bold);
 		}
@@ -66,6 +66,11 @@ public class TextDrawer
 				// The rule always starts at x 0 and spans sectionWidth, regardless of topLeftX.
 				g.DrawLine(pen, 0, lineY, sectionWidth, lineY);
 			}
+		}
+
+		if(font != type)
+		{
+			font.Dispose();
 		}
 	}
 }
