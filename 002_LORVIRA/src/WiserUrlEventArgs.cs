@@ -19,16 +19,17 @@ public class WiserUrlEventArgs : EventArgs
     public WiserUrlEventArgs(string eventProtocol, string eventName, string eventArguments) :
         this(eventProtocol, eventName)
     {
-        // Parses text such as "materialId=5&x=1" into two entries. Each pair needs an '=' or
-        // list[1] throws, a repeated key makes Add throw, and text after a second '=' is dropped.
+        // Parses text such as "materialId=5&x=1" into two entries. A pair without '=' gets an
+        // empty value, a repeated key keeps its last value, and all text after the first '=' is
+        // the value.
         string[] strList = eventArguments.Split('&');
         string[] list = null;
 
         mArguments = new Dictionary<string, string>();
         foreach (string curr in strList)
         {
-            list = curr.Split('=');
-            mArguments.Add(list[0], list[1]);
+            list = curr.Split(new char[] { '=' }, 2);
+            mArguments[list[0]] = list.Length > 1 ? list[1] : string.Empty;
         }
     }
 
