@@ -93,11 +93,11 @@ public class FontHandleCache : IDisposable {
         IntPtr nativeFontPtr = NativeFontMethods.AllocMemory(64, 92);
         System.Runtime.InteropServices.Marshal.StructureToPtr(logFont, nativeFontPtr, false);
 
-        // The face name is copied as chars into a fixed slot at offset 28 of the native block, so
-        // it is capped at 32 characters.
+        // The face name is copied as chars into a fixed slot of 32 at offset 28 of the native
+        // block, so it is capped at 31 characters, leaving the last one for the terminating null.
         string requestedFamily = family;
-        if (family.Length > 32)
-            family = family.Substring(0, 32);
+        if (family.Length > 31)
+            family = family.Substring(0, 31);
 
         System.Runtime.InteropServices.Marshal.Copy(family.ToCharArray(), 0, (IntPtr)((int)nativeFontPtr + 28), family.Length);
         ptr1 = NativeFontMethods.CreateFontHandle(nativeFontPtr);
