@@ -137,6 +137,7 @@ namespace LORVIRA.Wiser.GUI.Util
                     }
                 }
             }
+            FontFamilies.Clear();
         }
     }
 }
