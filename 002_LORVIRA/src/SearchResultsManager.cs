@@ -439,6 +439,7 @@ public class SearchResultsManager
 			&& subcatSearchValues.Count == 0 && ergImageSearchValues.Count == 0)
 		{
 			resultSetSize = numSubstances;
+			updateResults = true;
 			return;
 		}
 		
@@ -686,14 +687,9 @@ public class SearchResultsManager
 
 			// if we have an update pending or just a sort diff - then just set the prefixes
 			ArrayList groups = new ArrayList();
-			// Prefixes are recomputed only when results changed or the sort order differs. The
-			// loop above has just blanked them, so in any other case groups sort on empty
-			// prefixes.
-			if ((updateResults) || (substanceSortOrder != currentSortBy))
-			{
-				currentSortBy = substanceSortOrder;
-				resultSet = SetSubstancePrefix(resultSet);
-			}
+			// Prefixes are always recomputed, since the loop above has just blanked them.
+			currentSortBy = substanceSortOrder;
+			resultSet = SetSubstancePrefix(resultSet);
 
 			ArrayList searchValues = searchValueDAO.GetSearchValuesBySubject(searchSubject);
 			foreach (SearchValue searchValue in searchValues)
