@@ -446,6 +446,8 @@ public class ErgMaterialDao
                     {
                         materialIdList.Add(reader.GetInt32(0));
                     }
+                    reader.Close();
+                    reader = null;
                 }
 
                 // Each id is loaded by a separate call with its own connection. An id with no
@@ -588,6 +590,8 @@ public class ErgMaterialDao
                     {
                         materialIdList.Add(reader.GetInt32(0));
                     }
+                    reader.Close();
+                    reader = null;
                 }
 
                 foreach (int id in materialIdList)
