@@ -630,9 +630,9 @@ public class ErgMaterialDao
     /// Only neighbouring records are merged, so the input must already keep equal entries next to
     /// each other, as FindAll's ordering does. A record's note is first appended to its name. When
     /// a record has the same name and all twelve distance values as the one before it, the two
-    /// names are joined by a newline and only the later record is kept, with its own id and toxic
-    /// gases. For example, A, A, B with matching distances on both A records gives two records,
-    /// "A\nA" and "B". An empty list gives an empty list.
+    /// names are joined by a newline and only the later record is kept, with its own id, and it
+    /// takes over the earlier record's toxic gases. For example, A, A, B with matching distances on
+    /// both A records gives two records, "A\nA" and "B". An empty list gives an empty list.
     /// </summary>
     public static List<MaterialRecord> MergeDuplicateEntries(List<MaterialRecord> list)
     {
@@ -657,6 +657,7 @@ public class ErgMaterialDao
                 else
                 {
                     curr.Name = prior.Name + "\n" + curr.Name;
+                    curr.TihGases.AddRange(prior.TihGases);
 
                     fixToxicGases = true;
                 }
