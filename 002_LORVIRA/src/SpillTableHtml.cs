@@ -452,13 +452,13 @@ public static class SpillTableHtml
         if (evacDist.TihGases.Count > 0)
         {
             StringBuilder sbTIH = new StringBuilder();
+            List<string> formulas = new List<string>();
             foreach (HazardMaterial ti in evacDist.TihGases)
             {
-                // Skips a gas whose formula already appears in the text built so far. The match is
-                // an ordinal substring check, so a formula contained in an earlier line is also
-                // skipped.
-                if (sbTIH.ToString().IndexOf(ti.GetFormula(), StringComparison.Ordinal) < 0)
+                // Skips a gas whose formula is already listed, by an exact ordinal match.
+                if (!formulas.Contains(ti.GetFormula()))
                 {
+                    formulas.Add(ti.GetFormula());
                     string nameTIH = ti.GetName();
 
                     // if there is more than one name for the gas,
