@@ -60,7 +60,7 @@ CREATE TABLE substance_erg_material_key (
 
 -- ------------------------------------------------------------------ guide pages
 -- Sentence codes (GuidePageDataFormatter): 5 page title, 2 hazard header (the guide list,
--- ErgGuideDataAccess.cs:16; must be the 2nd sentence of a page, :105), 3 section heading,
+-- ErgGuideDataAccess.cs:16, and a page's header, :105), 3 section heading,
 -- 4 sub-heading (rules between), 0/1/6 text styled "zero"/"one"/"six".
 CREATE TABLE erg_sentence (
     erg_sentence_id INT NOT NULL PRIMARY KEY, -- GetInt32 ErgGuideDataAccess.cs:96

@@ -100,9 +100,11 @@ public class ErgGuideDataAccess
             }
             if (guidePage.HazardHeader == null)
             {
-                // Index 1 assumes at least two sentences. With fewer rows this throws, and the
-                // error is rethrown as a ChartException.
-                guidePage.HazardHeader = list[1].StringValue;
+                // The header is the first sentence with code 2; a page without one keeps a null
+                // header.
+                ErgSentence header = list.Find(s => s.Code == 2);
+                if (header != null)
+                    guidePage.HazardHeader = header.StringValue;
             }
 		}
 		catch(Exception e)
@@ -134,9 +136,9 @@ public class ErgGuideDataAccess
         using (IDbCommand cmd = conn.CreateCommand())
         {
             cmd.CommandType = CommandType.Text;
-            // GROUP BY guide_number collapses duplicates, and may_polymerize then comes from one
-            // of the grouped rows.
-            cmd.CommandText = @"SELECT wep.guide_number, wep.may_polymerize FROM erg_material wep INNER JOIN substance_erg_material_key spi ON spi.erg_material_id = wep.erg_material_id WHERE spi.substance_id= @substanceId GROUP BY wep.guide_number";
+            // GROUP BY guide_number collapses duplicates, and may_polymerize is set when any
+            // material in that group may polymerize.
+            cmd.CommandText = @"SELECT wep.guide_number, MAX(wep.may_polymerize) FROM erg_material wep INNER JOIN substance_erg_material_key spi ON spi.erg_material_id = wep.erg_material_id WHERE spi.substance_id= @substanceId GROUP BY wep.guide_number";
 
             IDbDataParameter pSubstance = cmd.CreateParameter();
             pSubstance.ParameterName = "@substanceId";
