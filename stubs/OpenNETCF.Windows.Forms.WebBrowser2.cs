@@ -131,9 +131,9 @@ namespace OpenNETCF.Windows.Forms
 		}
 
 		/// <summary>
-		/// Same as SetDocumentSnippet without images (a caller uses this lower-case name).
+		/// Same as SetDocumentSnippet without images.
 		/// </summary>
-		public void setDocumentSnippet(string snippet, string baseUrl)
+		public void SetDocumentSnippet(string snippet, string baseUrl)
 		{
 			DocumentText = snippet;
 		}

@@ -263,7 +263,7 @@ namespace LORVIRA.Wiser.GUI.ERG.Controls
 					lblGuideNumber.Text = guidePage.GuidePageNumber + (guidePage.MayPolymerize ? "P" : "");
 				}
 
-				guidePageWebBrwsr.setDocumentSnippet(ErgLogic.FormatErgGuidePage(guidePage), null);
+				guidePageWebBrwsr.SetDocumentSnippet(ErgLogic.FormatErgGuidePage(guidePage), null);
 				txtBxCategoryHdr.Text = guidePage.HazardHeader;
 			}
 
