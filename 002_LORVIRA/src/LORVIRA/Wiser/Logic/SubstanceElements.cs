@@ -290,6 +290,7 @@ namespace LORVIRA.Wiser.Logic
 			}
 			catch (DataAccessException de)
 			{
+				dataMenuItems = null;
 				throw new ElementException("SubstanceElements.GetMenuItems", de);
 			}
 		}
