@@ -117,7 +117,7 @@ namespace LORVIRA.Wiser.Logic.Util
                         .Append(row.LargeDistances.ProtectiveDistanceDay) // mi
                         .Append("<br>")
                         .Append(row.LargeDistancesMeter.ProtectiveDistanceDay) // km
-                        .Append("</td>" + TIIPAD_TABLE_DIST_NIGHT_COMBINED.Replace(REPLACE_COLOR, REPLACE_COLOR_NIGHT)) //90803
+                        .Append("</td>" + TIIPAD_TABLE_DIST_NIGHT_COMBINED.Replace(REPLACE_COLOR, REPLACE_COLOR_NIGHT))
                         .Append(row.LargeDistances.ProtectiveDistanceNight) // mi
                         .Append("<br>")
                         .Append(row.LargeDistancesMeter.ProtectiveDistanceNight) // km
@@ -297,7 +297,7 @@ namespace LORVIRA.Wiser.Logic.Util
                         .Append(row.LargeDistances.ProtectiveDistanceDay) // mi
                         .Append("<br>")
                         .Append(row.LargeDistancesMeter.ProtectiveDistanceDay) // km
-                        .Append("</td>" + TIIPAD_TABLE_DIST_NIGHT_COMBINED.Replace(REPLACE_COLOR, REPLACE_COLOR_NIGHT)) //90803
+                        .Append("</td>" + TIIPAD_TABLE_DIST_NIGHT_COMBINED.Replace(REPLACE_COLOR, REPLACE_COLOR_NIGHT))
                         .Append(row.LargeDistances.ProtectiveDistanceNight) // mi
                         .Append("<br>")
                         .Append(row.LargeDistancesMeter.ProtectiveDistanceNight) // km
@@ -467,7 +467,6 @@ namespace LORVIRA.Wiser.Logic.Util
                     // units, are equal; any difference keeps them separate.
                     if (row.UnNumber != lastTiipadRow.UnNumber ||
 
-                        //09206 - Need to update the table being returned here to include the large distances.
                         row.LargeDistances.Isolation != lastTiipadRow.LargeDistances.Isolation ||
                         row.LargeDistancesMeter.Isolation != lastTiipadRow.LargeDistancesMeter.Isolation ||
 
@@ -485,7 +484,6 @@ namespace LORVIRA.Wiser.Logic.Util
 
                         row.SmallDistances.ProtectiveDistanceNight != lastTiipadRow.SmallDistances.ProtectiveDistanceNight ||
                         row.SmallDistancesMeter.ProtectiveDistanceNight != lastTiipadRow.SmallDistancesMeter.ProtectiveDistanceNight)
-                    //END 09206
                     {
                         combined = false;
                     }
