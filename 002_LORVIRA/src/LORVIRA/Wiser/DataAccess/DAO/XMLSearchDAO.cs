@@ -113,7 +113,7 @@ namespace LORVIRA.Wiser.DataAccess.DAO
 				foundSearch[0].RemoveChild(foundSearch[0].LastChild);
 				foundSearch[0].InsertBefore(savedSearch, foundSearch[0].FirstChild);		
 			}
-			else
+			else 
 			{
 				foundSearch[0].InsertBefore(savedSearch, foundSearch[0].FirstChild);		
 			}

@@ -494,10 +494,7 @@ namespace LORVIRA.Wiser.Logic.Util
                         // A is not added, and B carries on and may absorb a third row. B also
                         // takes over A's TihGases.
                         row.Name = lastTiipadRow.Name + "\n" + row.Name;
-                        foreach (ErgMaterial gas in lastTiipadRow.TihGases)
-                        {
-                            row.TihGases.Add(gas);
-                        }
+                        row.TihGases.AddRange(lastTiipadRow.TihGases);
                         combined = true;
                     }
                     if (!combined)
