@@ -217,7 +217,7 @@ public static class SpillTableHtml
             {
                 case TableFormatRowSpan.COMBINED_SPILLS_ROWSPAN:
                     // Each cell stacks the evacuation distance above the plain distance with a
-                    // <br/>. The second ID cell turns newlines into <hr> separators.
+                    // <br/>. The name cell turns newlines into <hr> separators.
                     row.Append(rowWithDay)
                     .Append(l.UnNumber)
                     .Append(rowspan1).Append(l.Name.Replace("\n","<hr>"))

@@ -206,7 +206,7 @@ public class SubstanceImageDAO {
 				param.ParameterName = "@imageIdName";
 				param.DbType = System.Data.DbType.Int32;
 				param.Direction = System.Data.ParameterDirection.Input;
-				param.Value = image.GetBibliography();
+				param.Value = image.GetId();
 				cmd.Parameters.Add(param);
 
 				DatabaseConnection.OpenConnection(dbConn);
@@ -219,7 +219,7 @@ public class SubstanceImageDAO {
 			}
 		}
 		catch (Exception e) {
-			throw new ChartException("Error retrieving the substance image titled " + image.GetBibliography(), e);
+			throw new ChartException("Error retrieving the substance image titled " + image.GetTitle(), e);
 		}
 		finally {
 			if (dataReader != null) {
